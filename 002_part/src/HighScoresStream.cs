@@ -1,0 +1,31 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class HighScoresStream : MonoBehaviour
+{
+	public string fileUrl;
+	public GUITexture progressImage;
+
+	public HighScoresStream ()
+	{
+		fileUrl = "http://www.scoreboard.example/HIGH_SCORES.txt";
+	}
+
+	public virtual IEnumerator Start ()
+	{
+		WWW stream = new WWW ( fileUrl );
+		// Logs progress once per frame until the request finishes; yield return null resumes on
+		// the next frame.
+		while (!stream.isDone) {
+			Debug.Log ( RuntimeServices.op_Addition ( "PROGRESS:", stream.progress ) );
+			yield return null;
+		}
+	}
+
+	public virtual void Main ()
+	{
+	}
+}
