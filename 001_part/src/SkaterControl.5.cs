@@ -656,7 +656,7 @@ public partial class SkaterControl : MonoBehaviour
 			if( showingPushTrickTip ) {
 				showingPushTrickTip = false;
 			} else if( showingMultiTrickTip ) {
-				if( GlobalSettings.currentVehicleType == Vehicle.SNOWBOARD ) {
+				if( GlobalSettings.currentVehicleType == GlobalSettings.VehicleType.SNOWBOARD ) {
 					DoTrick(TRICK_SNOWBOARD_SLOB_GRAB);
 				} else {				
 					DoRandomTrick();
@@ -664,7 +664,7 @@ public partial class SkaterControl : MonoBehaviour
 				showingMultiTrickTip = false;
 			} else if( GlobalSettings.levelSelectCurrentLevelNumber == 2 &&
 			    GlobalSettings.levelSelectCurrentLocationNumber == 1 ) {
-				if( GlobalSettings.currentVehicleType == Vehicle.SNOWBOARD ) {
+				if( GlobalSettings.currentVehicleType == GlobalSettings.VehicleType.SNOWBOARD ) {
 					DoTrick(TRICK_SNOWBOARD_BACKLIP);
 				} else {
 					DoRandomGrind();

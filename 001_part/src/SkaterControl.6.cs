@@ -687,27 +687,27 @@ public partial class SkaterControl : MonoBehaviour
 	{
 	}
 
-	private void SetTransformRelativeToCorner(SkaterControl.GUICorner theCorner, float xPaddingScreenPixels, float yPaddingScreenPixels, Transform theTransform, Camera theCamera)
+	private void SetTransformRelativeToCorner(GlobalSettings.GUICorner theCorner, float xPaddingScreenPixels, float yPaddingScreenPixels, Transform theTransform, Camera theCamera)
 	{
 		Vector3 vector = new Vector3(0f, 0f, 0f);
 		// The original z is kept, so only x and y are moved to the chosen corner.
 		float z = theTransform.position.z;
-		if (theCorner == SkaterControl.GUICorner.CORNER_TOP_LEFT)
+		if (theCorner == GlobalSettings.GUICorner.CORNER_TOP_LEFT)
 		{
 			vector = theCamera.ScreenToWorldPoint(new Vector3(0f, theCamera.pixelHeight, theCamera.nearClipPlane));
 			vector = new Vector3(vector.x + xPaddingScreenPixels, vector.y - yPaddingScreenPixels, vector.z);
 		}
-		else if (theCorner == SkaterControl.GUICorner.CORNER_TOP_RIGHT)
+		else if (theCorner == GlobalSettings.GUICorner.CORNER_TOP_RIGHT)
 		{
 			vector = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, theCamera.pixelHeight, theCamera.nearClipPlane));
 			vector = new Vector3(vector.x - xPaddingScreenPixels, vector.y - yPaddingScreenPixels, vector.z);
 		}
-		else if (theCorner == SkaterControl.GUICorner.CORNER_BOTTOM_LEFT)
+		else if (theCorner == GlobalSettings.GUICorner.CORNER_BOTTOM_LEFT)
 		{
 			vector = theCamera.ViewportToWorldPoint(new Vector3(0f, 0f, theCamera.nearClipPlane));
 			vector = new Vector3(vector.x + xPaddingScreenPixels, vector.y + yPaddingScreenPixels, vector.z);
 		}
-		else if (theCorner == SkaterControl.GUICorner.CORNER_BOTTOM_RIGHT)
+		else if (theCorner == GlobalSettings.GUICorner.CORNER_BOTTOM_RIGHT)
 		{
 			vector = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, 0f, theCamera.nearClipPlane));
 			vector = new Vector3(vector.x - xPaddingScreenPixels, vector.y + yPaddingScreenPixels, vector.z);
