@@ -20,8 +20,7 @@ public static class Program
 				default: commandsFile = args[i]; break;
 			}
 		}
-		Scenes.RegisterAll();
-		EngineHost.LoadScene(scene);
+		Start(scene);
 		if (scoresUrl != null)
 			Scenes.Add<HighScoresStream>("HighScoresStream").fileUrl = scoresUrl;
 		if (screenshots)
@@ -34,6 +33,14 @@ public static class Program
 		}
 		EngineHost.Shutdown();
 		return 0;
+	}
+
+	// Registers the scenes, loads the first one and runs its first frame, as the engine starts a game.
+	public static void Start(string scene)
+	{
+		Scenes.RegisterAll();
+		EngineHost.LoadScene(scene);
+		EngineHost.Frame();
 	}
 
 	public static void Run(string[] c)
@@ -73,7 +80,7 @@ public static class Program
 		EngineHost.SetTouch(from, TouchPhase.Began);
 		Frames(1);
 		for (int i = 1; i <= 4; i++) {
-			EngineHost.SetTouch(Vector2.Lerp(from, to, i / 4f), TouchPhase.Moved);
+			EngineHost.SetTouch(from + (to - from) * (i / 4f), TouchPhase.Moved);
 			Frames(1);
 		}
 		EngineHost.SetTouch(to, TouchPhase.Ended);

@@ -15,6 +15,12 @@ public static class Scenes
 		{ "arrowMaster", typeof(ArrowRotationScript) },
 	};
 
+	// The obstacles' hit boxes, from the rects the code keeps beside its collider tests; a cliff hanger fills its tile.
+	static readonly System.Collections.Generic.Dictionary<string, Vector3> colliderSizes = new System.Collections.Generic.Dictionary<string, Vector3> {
+		{ "sawBladeMaster", new Vector3(12f, 18f, 1f) }, { "ghoulMaster", new Vector3(12f, 18f, 1f) },
+		{ "whaleJumpMaster", new Vector3(8f, 30f, 1f) }, { "cliffHangerMaster", new Vector3(GlobalSettings.tileWidth, GlobalSettings.tileHeight, 1f) },
+	};
+
 	public static void RegisterAll()
 	{
 		EngineHost.PlaceholderCreated -= OnPlaceholder;
@@ -33,7 +39,7 @@ public static class Scenes
 		EngineHost.RegisterScene(GlobalSettings.SCENE_INGAME, () => {
 			Camera camera = Add<Camera>("mainCamera");
 			camera.tag = "MainCamera";
-			camera.orthographic = true;
+			camera.transform.position = new Vector3(0f, 0f, -10f);
 			Add<LevelSetup>("LevelSetup");
 			SkaterControl skater = Add<SkaterControl>("SkaterControl");
 			skater.mainCameraActualCamera = camera;
@@ -55,9 +61,17 @@ public static class Scenes
 		Type script;
 		if (masters.TryGetValue(field, out script))
 			placeholder.AddComponent(script);
+		Vector3 size;
+		if (colliderSizes.TryGetValue(field, out size))
+			placeholder.GetComponent<BoxCollider>().size = size;
 		if (field == "theSkater") {
-			foreach (string point in new[] { "LeftPoint", "HeadPoint", "MidPoint" })
-				new GameObject(point).transform.parent = placeholder.transform;
+			// The rider stands in front of the course, so its rays along +z reach the obstacles' colliders.
+			placeholder.transform.position = new Vector3(0f, 0f, -2f);
+			foreach (string point in new[] { "LeftPoint", "HeadPoint", "MidPoint" }) {
+				Transform child = new GameObject(point).transform;
+				child.parent = placeholder.transform;
+				child.localPosition = new Vector3(point == "LeftPoint" ? -GlobalSettings.skaterWidth / 2 : 0f, (point == "HeadPoint" ? 1 : -1) * GlobalSettings.skaterHeight / 2, 0f);
+			}
 		}
 	}
 }

@@ -26,8 +26,7 @@ public class GameRun : IDisposable
 		EngineHost.Out = output;
 		EngineHost.PrefsFile = PrefsFile;
 		GlobalSettings.liteMode = lite;
-		Scenes.RegisterAll();
-		EngineHost.LoadScene(scene);
+		Program.Start(scene);
 		return this;
 	}
 

@@ -4,25 +4,29 @@ using System.Collections;
 public static class GlobalSettings
 {
 	// Tile ids (level-map values)
-	public const int finishTileID = 100;
-	public const int checkpointTileID1 = 101;
-	public const int checkpointTileID2 = 102;
-	public const int collectTokenID = 103;
-	public const int starTokenID = 104;
-	public const int arrowBoostID = 105;
-	public const int sawBladeID = 106;
-	public const int policeCarID = 107;
-	public const int flamingBarrelID = 108;
-	public const int boulderTerrain1ID = 109;
-	public const int boulderTerrain1ReplacementID = 112;
-	public const int cliffHangerTileID = 110;
-	public const int cliffHangerReplacementTileID = 113;
-	public const int whaleSpoutID = 114;
-	public const int whaleSpoutReplacementTileID = 115;
-	public const int whaleJumpID = 116;
-	public const float tileWidth = 8f;
-	public const float tileHeight = 8f;
-	public const float skaterWidth = 6f;
+	// Every one is a slot no location replaces, so it keeps its shape and id everywhere (Tiles.cs).
+	public const int finishTileID = 99;
+	public const int checkpointTileID1 = 100;
+	public const int checkpointTileID2 = 101;
+	public const int collectTokenID = 105;
+	public const int starTokenID = 106;
+	public const int arrowBoostID = 107;
+	public const int sawBladeID = 108;
+	public const int policeCarID = 64;
+	public const int flamingBarrelID = 65;
+	// Boulder.IsValidBoulderTile accepts 94, so a boulder may roll off its own cell.
+	public const int boulderTerrain1ID = 94;
+	public const int boulderTerrain1ReplacementID = 2;
+	public const int cliffHangerTileID = 95;
+	public const int cliffHangerReplacementTileID = 3;
+	public const int whaleSpoutID = 96;
+	public const int whaleSpoutReplacementTileID = 2;
+	public const int whaleJumpID = 36;
+	// A rider placed at GetTilePositionFromXY stands collisionBuffer into the ground that runs along
+	// the middle of its row: the spawn y -7.2 is row 1, -tileHeight + skaterHeight / 2.
+	public const float tileWidth = 10.2f;
+	public const float tileHeight = 10.2f;
+	public const float skaterWidth = 4f;
 	public const float skaterHeight = 6f;
 	public static int maxTilesWide;
 	public static int maxTilesHigh;
