@@ -17,7 +17,7 @@ public static class Scenes
 
 	// The obstacles' hit boxes, from the rects the code keeps beside its collider tests; a cliff hanger fills its tile.
 	static readonly System.Collections.Generic.Dictionary<string, Vector3> colliderSizes = new System.Collections.Generic.Dictionary<string, Vector3> {
-		{ "sawBladeMaster", new Vector3(12f, 18f, 1f) }, { "ghoulMaster", new Vector3(12f, 18f, 1f) },
+		{ "sawBladeMaster", new Vector3(12f, 18f, 1f) }, { "ghoulMaster", new Vector3(12f, 18f, 1f) }, { "carMaster", new Vector3(16f, 8f, 1f) },
 		{ "whaleJumpMaster", new Vector3(8f, 30f, 1f) }, { "cliffHangerMaster", new Vector3(GlobalSettings.tileWidth, GlobalSettings.tileHeight, 1f) },
 	};
 
@@ -31,11 +31,21 @@ public static class Scenes
 			Add<IpadRotation>("IpadRotation");
 			Add<MeshRenderer>("mainMenuBackImage").gameObject.AddComponent<BackImageJitter>();
 		});
-		EngineHost.RegisterScene(GlobalSettings.SCENE_MENU_B, () => Add<MenuScript_B>("MenuScript_B"));
+		// As in the scene, the masters the grid and badges are cloned from sit under masterControlsParent, which the menu hides.
+		EngineHost.RegisterScene(GlobalSettings.SCENE_MENU_B, () => menuBMasters = Add<MenuScript_B>("MenuScript_B").masterControlsParent = new GameObject("masterControlsParent").transform);
 		EngineHost.RegisterScene(GlobalSettings.SCENE_REDIRECT, () => Add<MainGameRedirection>("MainGameRedirection"));
 		EngineHost.RegisterScene(LOADING, () => Add<LoadingSceneScript>("LoadingSceneScript"));
 		EngineHost.RegisterScene(CUTSCENE, () => Add<CutsceneLoader>("CutsceneLoader"));
-		EngineHost.RegisterScene(GlobalSettings.SCENE_ENDGAME, () => Add<EndGameScript>("EndGameScript"));
+		EngineHost.RegisterScene(GlobalSettings.SCENE_ENDGAME, () => {
+			Add<Camera>("endgameCamera").tag = "MainCamera";
+			EndGameScript credits = Add<EndGameScript>("EndGameScript");
+			// The credits' texts are children of the part that scrolls.
+			Transform scroll = credits.scrollingTextParent = new GameObject("scrollingTextParent").transform;
+			credits.textTitle = CreditsText("textTitle", scroll);
+			credits.textBody = CreditsText("textBody", scroll);
+			credits.textTitleShadow = CreditsText("textTitleShadow", scroll);
+			credits.textBodyShadow = CreditsText("textBodyShadow", scroll);
+		});
 		EngineHost.RegisterScene(GlobalSettings.SCENE_INGAME, () => {
 			Camera camera = Add<Camera>("mainCamera");
 			camera.tag = "MainCamera";
@@ -56,8 +66,22 @@ public static class Scenes
 		return new GameObject(name).AddComponent<T>();
 	}
 
+	static Transform menuBMasters;
+
+	static Transform CreditsText(string name, Transform parent)
+	{
+		Transform text = Add<MeshRenderer>(name).transform;
+		text.gameObject.AddComponent<TextMesh>();
+		text.parent = parent;
+		return text;
+	}
+
 	static void OnPlaceholder(string field, GameObject placeholder)
 	{
+		if (EngineHost.CurrentScene == GlobalSettings.SCENE_MENU_B && (field.Contains("_MASTER") || field.EndsWith("Master")))
+			placeholder.transform.parent = menuBMasters;
+		if (EngineHost.CurrentScene == GlobalSettings.SCENE_MENU_B && field == "levelSelectButtonHighlighted")
+			placeholder.transform.position += Vector3.forward; // the glow stands behind the button it frames
 		Type script;
 		if (masters.TryGetValue(field, out script))
 			placeholder.AddComponent(script);

@@ -93,16 +93,29 @@ namespace UnityEngine
 	{
 		static readonly HttpClient http = new HttpClient();
 		readonly Task<byte[]> task;
+		long received, length;
 		public WWW(string url)
 		{
 			this.url = url;
 			task = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)
 				? Task.Run(() => File.ReadAllBytes(new Uri(url).LocalPath))
-				: Task.Run(() => http.GetByteArrayAsync(url));
+				: Task.Run(() => Download(url));
+		}
+		// Reads the body in chunks, counting the bytes received against Content-Length for progress.
+		async Task<byte[]> Download(string url)
+		{
+			using var response = (await http.GetAsync(url, HttpCompletionOption.ResponseHeadersRead)).EnsureSuccessStatusCode();
+			length = response.Content.Headers.ContentLength ?? 0;
+			using var body = await response.Content.ReadAsStreamAsync();
+			var data = new MemoryStream();
+			var chunk = new byte[4096];
+			for (int n; (n = await body.ReadAsync(chunk)) > 0; received += n)
+				data.Write(chunk, 0, n);
+			return data.ToArray();
 		}
 		public string url { get; }
 		public bool isDone => task.IsCompleted;
-		public float progress => isDone ? 1f : 0f;
+		public float progress => isDone ? 1f : length > 0 ? (float)received / length : 0f;
 		public byte[] bytes => task.IsCompletedSuccessfully ? task.Result : new byte[0];
 		public string text => Encoding.UTF8.GetString(bytes);
 		public string error => task.IsFaulted ? task.Exception.GetBaseException().Message : task.IsCanceled ? "canceled" : null;

@@ -1,6 +1,8 @@
 // Starts the game as the host does (its scene list, the stand-in's frame loop), each run with its own PlayerPrefs file.
 using System;
 using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -20,9 +22,21 @@ public class GameRun : IDisposable
 	public GameRun Start(string scene = GlobalSettings.SCENE_MENU_A, bool lite = false)
 	{
 		EngineHost.Reset();
-		foreach (Type type in typeof(GlobalSettings).Assembly.GetTypes())
-			if (type.TypeInitializer != null && !type.IsGenericTypeDefinition)
-				type.TypeInitializer.Invoke(null, null);
+		// A static constructor runs once a process, so the fields are cleared and it is called again as a method.
+		foreach (Type type in typeof(GlobalSettings).Assembly.GetTypes()) {
+			if (type.IsGenericTypeDefinition)
+				continue;
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (type.TypeInitializer != null) {
+				DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, type.Module, true);
+				ILGenerator il = init.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				init.Invoke(null, null);
+			}
+		}
 		EngineHost.Out = output;
 		EngineHost.PrefsFile = PrefsFile;
 		GlobalSettings.liteMode = lite;

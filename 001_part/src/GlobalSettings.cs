@@ -227,10 +227,8 @@ public static class GlobalSettings
 		levelSelectNumberOfLives = PlayerPrefs.GetInt("levelSelectNumberOfLives", initNumberOfLives);
 		levelSelectCurrentScore = PlayerPrefs.GetFloat("levelSelectCurrentScore", 0f);
 		levelSelectTokensCollectedLevel = PlayerPrefs.GetInt("levelSelectTokensCollectedLevel", 0);
-		levelSelectTokensCollectedTotal = PlayerPrefs.GetInt("levelSelectTokensCollectedTotal", 0);
 		levelSelectCurrentCheckpointXPos = PlayerPrefs.GetFloat("levelSelectCurrentCheckpointXPos", 0f);
 		levelSelectCurrentCheckpointYPos = PlayerPrefs.GetFloat("levelSelectCurrentCheckpointYPos", 0f);
-		levelSelectSlamCount = PlayerPrefs.GetInt("levelSelectSlamCount", 0);
 	}
 
 	// Progress and purchases have savers of their own; this saves settings, ride and menu state.
@@ -246,10 +244,8 @@ public static class GlobalSettings
 		PlayerPrefs.SetInt("levelSelectNumberOfLives", levelSelectNumberOfLives);
 		PlayerPrefs.SetFloat("levelSelectCurrentScore", levelSelectCurrentScore);
 		PlayerPrefs.SetInt("levelSelectTokensCollectedLevel", levelSelectTokensCollectedLevel);
-		PlayerPrefs.SetInt("levelSelectTokensCollectedTotal", levelSelectTokensCollectedTotal);
 		PlayerPrefs.SetFloat("levelSelectCurrentCheckpointXPos", levelSelectCurrentCheckpointXPos);
 		PlayerPrefs.SetFloat("levelSelectCurrentCheckpointYPos", levelSelectCurrentCheckpointYPos);
-		PlayerPrefs.SetInt("levelSelectSlamCount", levelSelectSlamCount);
 		PlayerPrefs.Save();
 	}
 

@@ -740,18 +740,10 @@ public class MenuScript_B : MonoBehaviour
 				else HideGUIButton(levelSelectButtonHighlighted);
 			}
 		}
-		else if (GlobalSettings.numberOfLevelsCompleted[0] < 4)
+		else if (GlobalSettings.numberOfLevelsCompleted[0] + GlobalSettings.numberOfLevelsCompleted[1] + GlobalSettings.numberOfLevelsCompleted[2] + GlobalSettings.numberOfLevelsCompleted[3] < 8)
 		{
-			int levelToHighlight = GlobalSettings.numberOfLevelsCompleted[0];
+			int levelToHighlight = GlobalSettings.numberOfLevelsCompleted[0] + GlobalSettings.numberOfLevelsCompleted[1] + GlobalSettings.numberOfLevelsCompleted[2] + GlobalSettings.numberOfLevelsCompleted[3];
 			Debug.Log("levelNumberToHighlight:" + levelToHighlight + " theButton:" + levelSelectButtons[levelToHighlight]);
-			levelSelectButtonHighlighted.position = new Vector3((levelSelectButtons[levelToHighlight].position.x - 0.4f), (levelSelectButtons[levelToHighlight].position.y + 0.4f), levelSelectButtonHighlighted.position.z);
-		}
-		else if (GlobalSettings.numberOfLevelsCompleted[1] < 4)
-		{
-			// This indexes the button array directly without a null check, so the button at that
-			// slot must already exist.
-			int levelToHighlight = 4 + GlobalSettings.numberOfLevelsCompleted[1];
-			Debug.Log("levelSelectButtons:" + levelSelectButtons[levelToHighlight]);
 			levelSelectButtonHighlighted.position = new Vector3((levelSelectButtons[levelToHighlight].position.x - 0.4f), (levelSelectButtons[levelToHighlight].position.y + 0.4f), levelSelectButtonHighlighted.position.z);
 		}
 		else HideGUIButton(levelSelectButtonHighlighted);

@@ -254,7 +254,7 @@ public partial class SkaterControl : MonoBehaviour
 		this.ShowGUIPart(this.levelInfoShadowText.transform);
 		this.ShowGUIPart(this.levelInfoSmallerText.transform);
 		this.ShowGUIPart(this.levelInfoSmallerShadowText.transform);
-		if (GlobalSettings.liteMode && !GlobalSettings.freeFullVersion)
+		if (!GlobalSettings.liteMode || GlobalSettings.freeFullVersion)
 		{
 			this.SetGuiLevelInfoText(string.Concat(new object[]
 			{
