@@ -90,7 +90,7 @@ public static class Program
 
 	static void Show()
 	{
-		EngineHost.Print("scene " + EngineHost.CurrentScene);
+		EngineHost.Print("scene " + EngineHost.CurrentScene + (Camera.main != null ? ", camera " + Camera.main.name : ""));
 		foreach (GameObject o in EngineHost.ActiveObjects()) {
 			foreach (TextMesh mesh in o.GetComponents<TextMesh>())
 				EngineHost.Print(o.name + ": " + mesh.text);

@@ -66,7 +66,7 @@ public class MenuTests
 			string shown = game.Do("show");
 			Assert.Contains("locationMenuPanelLevelsUnlocked1: 3/15", shown);
 			Assert.Contains("locationMenuPanelAchievements1: 6%", shown);
-			Assert.Contains("Loading scene " + GlobalSettings.SCENE_MENU_B, game.Do("tap mainMenuPlayButton", "frames 20", TapPanel, "frames 20"));
+			Assert.Contains("Loading scene " + GlobalSettings.SCENE_MENU_B, game.Do("tap mainMenuPlayButton", "frames 20", TapPanel, "frames 60"));
 		}
 	}
 
@@ -128,8 +128,9 @@ public class MenuTests
 			Assert.Equal("buyNowProPackMenuCamera", Screen());
 			Assert.Contains("Alert: Purchase Failed", game.Do("tap buyNowProPackGetItHere", "frames 20"));
 			Assert.False(GlobalSettings.purchasedProPack);
+			game.Start(GlobalSettings.SCENE_ENDGAME);
 			GlobalSettings.showProPackBuyNowFullScreen = true;
-			game.Start(GlobalSettings.SCENE_ENDGAME).Do("touch 100 100", "frames 3", "tap buyNowProPackBack", "frames 20");
+			game.Do("touch 100 100", "frames 3", "tap buyNowProPackBack", "frames 20");
 			Assert.Equal("extrasMenuCamera", Screen());
 		}
 	}

@@ -20,16 +20,14 @@ public class RideTests
 	public void TricksScoreTheFinishSavesAndNextStartsLevel2()
 	{
 		using (GameRun game = new GameRun().Start(GlobalSettings.SCENE_INGAME)) {
-			System.Console.WriteLine("DBG0 " + GlobalSettings.levelSelectCurrentLocationNumber + " " + GlobalSettings.levelSelectMode);
 			game.Do(DropIn);
-			System.Console.WriteLine("DBG1 " + GlobalSettings.levelSelectCurrentLocationNumber + " " + EngineHost.ActiveObjects().Count(o => o.GetComponent<SkaterControl>() != null) + " " + EngineHost.ActiveObjects().Count());
 			string rolling = game.Do("frames 100", "show");
 			Assert.Contains("GUI_score3DText: 0\n", rolling);
 			Assert.Contains("GUI_tokens3DText: 2/5", rolling);
 			string tricked = game.Do("touch 800 300", "frames 30", "touch 800 300", "frames 30", "show");
 			Assert.DoesNotContain("GUI_score3DText: 0\n", tricked);
 
-			string finished = game.Do("frames 1400", "show"); System.Console.WriteLine("DBG " + finished);
+			string finished = game.Do("frames 1400", "show");
 			Assert.Contains("popupTitle: LEVEL 1-1 COMPLETE!", finished);
 			Assert.Contains("GUI_levelInfo: LEVEL 1-1 COMPLETE!", finished);
 			Assert.Contains("GUI_tokens3DText: 5/5", finished);

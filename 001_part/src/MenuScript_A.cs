@@ -780,7 +780,6 @@ public class MenuScript_A : MonoBehaviour {
 		}
 		else if(GlobalSettings.redirectShopFromIngame)
 		{
-			GlobalSettings.redirectShopFromIngame = false;
 			SetMenuMode(MENU_IAP);
 		}
 		else if(GlobalSettings.inGame)
@@ -1637,7 +1636,6 @@ public class MenuScript_A : MonoBehaviour {
 					FlurryHelper.logEventWithParameters("FULLSCREEN_PROMO_GET_IT_HERE", flurryParams1, false);
 					
 					Application.OpenURL(GlobalSettings.paidVersionLink);
-					Application.OpenURL(GlobalSettings.paidVersionLink);
 				}
 				else if(currentButtonID == BUTTON_BUYNOW_PRO_PACK_GET_IT_HERE)
 				{
@@ -1773,7 +1771,6 @@ public class MenuScript_A : MonoBehaviour {
 					flurryParams1.Add("CLICKED_BUY_NOW", ""+GlobalSettings.levelSelectCurrentLevelNumber);
 					FlurryHelper.logEventWithParameters("MAIN_MENU_BUY_NOW", flurryParams1, false);
 					
-					Application.OpenURL(GlobalSettings.paidVersionLink);
 					Application.OpenURL(GlobalSettings.paidVersionLink);
 				}
 				else if(currentButtonID == BUTTON_LOCATION_BACK)
