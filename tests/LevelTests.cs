@@ -8,8 +8,8 @@ using Xunit;
 public class LevelTests
 {
 	// Opens level 1 of a location as MenuScript_B.LoadSelectedLevel does (set the fields, load the scene); a nonzero
-	// checkpoint is a ride saved there (on the ground of row 2), which SkaterControl.Start resumes.
-	internal static SkaterControl Ride(GameRun game, int location, float checkpointX = 0f, bool lite = false)
+	// checkpoint is a ride saved there, which SkaterControl.Start resumes.
+	internal static SkaterControl Ride(GameRun game, int location, float checkpointX = 0f, float checkpointY = 0f, bool lite = false)
 	{
 		game.Start(GlobalSettings.SCENE_INGAME, lite);
 		GlobalSettings.levelSelectMode = true;
@@ -18,7 +18,7 @@ public class LevelTests
 		GlobalSettings.levelSelectCurrentLevelNumber = 1;
 		if (checkpointX != 0f) {
 			GlobalSettings.levelSelectCurrentCheckpointXPos = checkpointX;
-			GlobalSettings.levelSelectCurrentCheckpointYPos = -17.4f;
+			GlobalSettings.levelSelectCurrentCheckpointYPos = checkpointY;
 			GlobalSettings.SaveLevelSelectUserData();
 		}
 		EngineHost.LoadScene(GlobalSettings.SCENE_INGAME);
@@ -34,7 +34,7 @@ public class LevelTests
 	public void TheSceneBuildsEachLocationsLevel(int location, bool lite, string movingObjects, int railTile)
 	{
 		using (GameRun game = new GameRun()) {
-			SkaterControl skater = Ride(game, location, 0f, lite);
+			SkaterControl skater = Ride(game, location, lite: lite);
 			Assert.Contains(lite ? "GUI_levelInfo: LEVEL 5" : "GUI_levelInfoSmaller: LEVEL: " + location + "-1", game.Do("frames 2", "show"));
 			LevelSetup level = skater.levelSetupScript;
 			Assert.Equal(new[] { 4, 48 }, new[] { level.levelMap.GetLength(0), level.levelMap.GetLength(1) });
@@ -55,7 +55,7 @@ public class LevelTests
 		using (GameRun game = new GameRun()) {
 			LevelSetup level = Ride(game, 1).levelSetupScript;
 			game.Do("frames 2");
-			Assert.Equal(94, level.levelMap[2, 22]);
+			Assert.Equal(94, level.levelMap[3, 39]);
 			Assert.Equal(0, level.levelMap[1, 30]);
 			GlobalSettings.useCustomLevel = true;
 			GlobalSettings.currentCustomLevel = "0,3,3\r\n1,0\n\n5,5,5";

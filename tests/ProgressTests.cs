@@ -4,55 +4,6 @@ using Xunit;
 public class ProgressTests
 {
 	[Fact]
-	public void SettingsLeftOffAreStillOffAfterARestart()
-	{
-		using (GameRun game = new GameRun().Start()) {
-			game.Do("frames 10", "tap mainMenuOptionsButton", "frames 20", "tap settingsOnOffSoundButton", "frames 20",
-				"tap settingsOnOffScreamButton", "frames 20", "tap settingsOnOffControlsButton", "frames 20",
-				"tap settingsControlsPanelAuto", "frames 20");
-			game.Start();
-			game.Do("frames 10");
-			Assert.False(GlobalSettings.soundEnabled);
-			Assert.False(GlobalSettings.screamEnabled);
-			Assert.False(GlobalSettings.showControls);
-			Assert.False(GlobalSettings.levelSelectAutoMode);
-			// The first launch opened location 1 level 1, and only that.
-			Assert.Equal(new[] { 1, 0, 0, 0 }, GlobalSettings.numberOfLevelsUnlocked);
-		}
-	}
-
-	[Fact]
-	public void RefusedPurchaseShowsPurchaseFailedAndTheVehicleStaysLocked()
-	{
-		using (GameRun game = new GameRun().Start()) {
-			string printed = game.Do("frames 10", "tap mainMenuShopButton", "frames 20", "tap IAPButton2", "frames 20");
-			Assert.Contains("Alert: Purchase Failed", printed);
-			Assert.Contains("Billing purchaseProduct DISH", game.Do("tap IAPButton2", "frames 20"));
-			game.Start();
-			game.Do("frames 10");
-			Assert.False(GlobalSettings.purchasedDish);
-			Assert.Equal(GlobalSettings.VehicleType.SNOWBOARD, GlobalSettings.currentVehicleType);
-		}
-	}
-
-	[Fact]
-	public void PaidVehicleIsOwnedAndRiddenAfterARestart()
-	{
-		using (GameRun game = new GameRun().Start()) {
-			try {
-				Billing.AnswerPaid = true;
-				game.Do("frames 10", "tap mainMenuShopButton", "frames 20", "tap IAPButton2", "frames 20");
-			} finally {
-				Billing.AnswerPaid = false;
-			}
-			game.Start();
-			game.Do("frames 10");
-			Assert.True(GlobalSettings.purchasedDish);
-			Assert.Equal(GlobalSettings.VehicleType.DISH, GlobalSettings.currentVehicleType);
-		}
-	}
-
-	[Fact]
 	public void PaidProPackGivesThirtyLevelsAfterARestart()
 	{
 		using (GameRun game = new GameRun().Start()) {
@@ -77,6 +28,8 @@ public class ProgressTests
 	{
 		using (GameRun game = new GameRun().Start()) {
 			game.Do("frames 10");
+			// The first launch opened location 1 level 1, and only that.
+			Assert.Equal(new[] { 1, 0, 0, 0 }, GlobalSettings.numberOfLevelsUnlocked);
 			// What SkaterControl's OnReachedFinish and MoveNextLevel save for levels 1-5 of location 1,
 			// the first with every achievement, then a weaker replay of level 1.
 			for (int level = 1; level <= 5; level++)

@@ -1,20 +1,11 @@
 // The ride (SkaterControl) and its end menus in the in-game scene, location 1 level 1.
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 public class RideTests
 {
 	// Waits out the ready banner and the first-ride push tip (Fire1 counts after 1.4 s), then dismisses the tip.
 	static readonly string[] DropIn = { "frames 200", "touch 480 320" };
-
-	// The course's hazards all lie past the boost arrow, which throws the rider over them, so a
-	// slam is had by rolling the map's boulder into the rider where it stands.
-	static void RollBoulderIntoRider()
-	{
-		SkaterControl ride = EngineHost.ActiveObjects().Select(o => o.GetComponent<SkaterControl>()).First(c => c != null);
-		((Transform)GlobalSettings.boulderList[0]).position = ride.theSkater.position + new Vector3(1f, 0f, 1f);
-	}
 
 	[Fact]
 	public void TricksScoreTheFinishSavesAndNextStartsLevel2()
@@ -27,10 +18,12 @@ public class RideTests
 			string tricked = game.Do("touch 800 300", "frames 30", "touch 800 300", "frames 30", "show");
 			Assert.DoesNotContain("GUI_score3DText: 0\n", tricked);
 
-			string finished = game.Do("frames 1400", "show");
+			// The boulder past checkpoint 2 slams a rider who does not jump over it.
+			string finished = game.Do("frames 840", "touch 800 300", "frames 700", "show");
 			Assert.Contains("popupTitle: LEVEL 1-1 COMPLETE!", finished);
 			Assert.Contains("GUI_levelInfo: LEVEL 1-1 COMPLETE!", finished);
 			Assert.Contains("GUI_tokens3DText: 5/5", finished);
+			Assert.Contains("NO SLAMS ACHIEVEMENT!", finished);
 
 			string next = game.Do("tap popupButtonNext", "frames 20", "show");
 			Assert.Contains("Loading scene " + GlobalSettings.SCENE_INGAME, next);
@@ -46,23 +39,18 @@ public class RideTests
 	public void SlamCostsALifeAndRespawnsAtTheCheckpointUntilGameOverThenContinue()
 	{
 		using (GameRun game = new GameRun().Start(GlobalSettings.SCENE_INGAME)) {
+			// A rider who never jumps runs into the boulder past checkpoint 2, every time it respawns there.
 			game.Do(DropIn);
-			game.Do("frames 250");
-			RollBoulderIntoRider();
-			Assert.Contains("GUI_lives3DText: 4", game.Do("frames 1", "show"));
-			Assert.Contains("theSkater (61.2, -7.2, -2.0)", game.Do("frames 130", "where theSkater"));
-			for (int slam = 2; slam <= 5; slam++) {
-				game.Do("frames 80");
-				RollBoulderIntoRider();
-				game.Do("frames 131");
-			}
-			string over = game.Do("show");
+			Assert.Contains("GUI_lives3DText: 5", game.Do("frames 1000", "show"));
+			Assert.Contains("GUI_lives3DText: 4", game.Do("frames 30", "show"));
+			Assert.Contains("theSkater (357.0, -27.6, -2.0)", game.Do("frames 130", "where theSkater"));
+			string over = game.Do("frames 1600", "show");
 			Assert.Contains("popupTitle: GAME OVER", over);
 			Assert.Contains("GUI_lives3DText: 0", over);
 
 			string continued = game.Do("tap popupButtonContinue", "frames 100", "show", "where theSkater");
 			Assert.Contains("GUI_lives3DText: 5", continued);
-			Assert.DoesNotContain("theSkater (61.2,", continued);
+			Assert.DoesNotContain("theSkater (357.0,", continued);
 		}
 	}
 
