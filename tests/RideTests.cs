@@ -54,6 +54,17 @@ public class RideTests
 		}
 	}
 
+	[Fact]
+	public void ManualControlsTurnASwipeDownIntoABackflip()
+	{
+		using (GameRun game = new GameRun().Start()) {
+			game.Do("tap mainMenuOptionsButton", "frames 20", "tap settingsControlsPanelAuto", "frames 20");
+			game.Start(GlobalSettings.SCENE_INGAME);
+			game.Do(DropIn);
+			Assert.Contains("GUI_tricks3DText:  + Backflip", game.Do("frames 30", "swipe 700 500 700 200", "frames 5", "show"));
+		}
+	}
+
 	[Theory]
 	[InlineData("key Escape")]
 	[InlineData("touch 920 600")]
