@@ -82,11 +82,8 @@ namespace UnityEngine
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Collider collider => GetComponent<Collider>();
 		public Camera camera => GetComponent<Camera>();
-		public GUIText guiText => GetComponent<GUIText>();
 		public GUITexture guiTexture => GetComponent<GUITexture>();
-		public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
 
-		public bool activeSelf => selfActive;
 		public bool activeInHierarchy => selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value)
 		{
@@ -117,9 +114,7 @@ namespace UnityEngine
 		public AudioSource audio => go.audio;
 		public Collider collider => go.collider;
 		public Camera camera => go.camera;
-		public GUIText guiText => go.guiText;
 		public GUITexture guiTexture => go.guiTexture;
-		public ParticleEmitter particleEmitter => go.particleEmitter;
 	}
 
 	public class Transform : Component
@@ -130,9 +125,7 @@ namespace UnityEngine
 		internal readonly List<Transform> kids = new List<Transform>();
 
 		public Vector3 localPosition { get => lp; set => lp = value; }
-		public Quaternion localRotation { get => lr; set => lr = value; }
 		public Vector3 localScale { get => ls; set => ls = value; }
-		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 		public Transform root => par == null ? this : par.root;
 		public Transform parent
 		{
@@ -161,7 +154,6 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => par == null ? ls : Vector3.Scale(par.lossyScale, ls);
-		public int childCount => kids.Count;
 		public Transform GetChild(int index) => kids[index];
 
 		public Vector3 TransformPoint(Vector3 p)

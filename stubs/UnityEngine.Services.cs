@@ -130,7 +130,6 @@ namespace UnityEngine
 		public static bool isEditor => false;
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static string loadedLevelName => EngineHost.CurrentScene;
 		public static void LoadLevel(string name) => EngineHost.RequestLoad(name);
 		public static void LoadLevel(int index) => EngineHost.RequestLoad(EngineHost.sceneOrder[index]);
 		public static AsyncOperation LoadLevelAsync(string name) => EngineHost.RequestLoad(name, 0.5f);
