@@ -47,13 +47,13 @@ public static class Program
 	{
 		switch (c[0]) {
 			case "frames": Frames(int.Parse(c[1])); break;
-			case "tap": Touch(Camera.main.WorldToScreenPoint(Find(c[1]).transform.position), 1); break;
+			case "tap": Touch(Camera.main.WorldToScreenPoint(Find(c).transform.position), 1); break;
 			case "touch": Touch(new Vector2(F(c[1]), F(c[2])), 1); break;
 			case "hold": Touch(new Vector2(F(c[1]), F(c[2])), int.Parse(c[3])); break;
 			case "swipe": Swipe(new Vector2(F(c[1]), F(c[2])), new Vector2(F(c[3]), F(c[4]))); break;
 			case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), c[1])); Frames(1); break;
 			case "show": Show(); break;
-			case "where": EngineHost.Print(c[1] + " " + Find(c[1]).transform.position); break;
+			case "where": EngineHost.Print(c[1] + " " + Find(c).transform.position); break;
 			default: EngineHost.Print("unknown command: " + string.Join(" ", c)); break;
 		}
 	}
@@ -99,11 +99,12 @@ public static class Program
 		}
 	}
 
-	static GameObject Find(string name)
+	// NAME [K]: the K-th (from 1) active object of that name, as clones share their master's name.
+	static GameObject Find(string[] c)
 	{
-		GameObject found = EngineHost.ActiveObjects().FirstOrDefault(o => o.name == name);
+		GameObject found = EngineHost.ActiveObjects().Where(o => o.name == c[1]).Skip(c.Length > 2 ? int.Parse(c[2]) - 1 : 0).FirstOrDefault();
 		if (found == null)
-			throw new ArgumentException("no active object named " + name);
+			throw new ArgumentException("no active object named " + string.Join(" ", c, 1, c.Length - 1));
 		return found;
 	}
 
