@@ -1,5 +1,6 @@
 // The host's scene list: what each scene of the game holds (no scene files exist, engine scenes are not written).
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes
@@ -8,7 +9,7 @@ public static class Scenes
 	public const string CUTSCENE = "CUTSCENE";
 
 	// Game components the code expects on the prefab masters that the stand-in makes as placeholders.
-	static readonly System.Collections.Generic.Dictionary<string, Type> masters = new System.Collections.Generic.Dictionary<string, Type> {
+	static readonly Dictionary<string, Type> masters = new Dictionary<string, Type> {
 		{ "boulderMaster", typeof(Boulder) }, { "carMaster", typeof(Car) }, { "sawBladeMaster", typeof(SawScript) },
 		{ "cliffHangerMaster", typeof(CliffHangerScript) }, { "whaleSpoutMaster", typeof(WhaleSpoutScript) },
 		{ "whaleJumpMaster", typeof(WhaleJumpScript) }, { "ghoulMaster", typeof(GhoulScript) },
@@ -16,7 +17,7 @@ public static class Scenes
 	};
 
 	// The obstacles' hit boxes, from the rects the code keeps beside its collider tests; a cliff hanger fills its tile.
-	static readonly System.Collections.Generic.Dictionary<string, Vector3> colliderSizes = new System.Collections.Generic.Dictionary<string, Vector3> {
+	static readonly Dictionary<string, Vector3> colliderSizes = new Dictionary<string, Vector3> {
 		{ "sawBladeMaster", new Vector3(12f, 18f, 1f) }, { "ghoulMaster", new Vector3(12f, 18f, 1f) }, { "carMaster", new Vector3(16f, 8f, 1f) },
 		{ "whaleJumpMaster", new Vector3(8f, 30f, 1f) }, { "cliffHangerMaster", new Vector3(GlobalSettings.tileWidth, GlobalSettings.tileHeight, 1f) },
 	};
