@@ -20,6 +20,8 @@ public static class Program
 				default: commandsFile = args[i]; break;
 			}
 		}
+		if (GlobalSettings.liteMode) // the lite edition is an app of its own, with PlayerPrefs of its own
+			EngineHost.PrefsFile = Path.Combine(Path.GetDirectoryName(EngineHost.PrefsFile), Path.GetFileNameWithoutExtension(EngineHost.PrefsFile) + "-lite" + Path.GetExtension(EngineHost.PrefsFile));
 		Start(scene);
 		if (scoresUrl != null)
 			Scenes.Add<HighScoresStream>("HighScoresStream").fileUrl = scoresUrl;
