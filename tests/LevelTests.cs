@@ -46,11 +46,12 @@ public class LevelTests
 			// The location's own art for the rail slot (SkaterControl.5 remaps slots on the first gameplay frame).
 			Tile[] tiles = (Tile[])typeof(SkaterControl).GetField("tileMappings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(skater);
 			Assert.Equal(railTile, tiles[13].GetTileID());
+			Assert.Equal(102, tiles[102].GetTileID() % 1000);
 		}
 	}
 
 	[Fact]
-	public void MapTextParsesRowsUntilABlankLineAndPadsShortRows()
+	public void MapTextSkipsLeadingBlankLinesParsesRowsUntilABlankLineAndPadsShortRows()
 	{
 		using (GameRun game = new GameRun()) {
 			LevelSetup level = Ride(game, 1).levelSetupScript;
@@ -58,16 +59,19 @@ public class LevelTests
 			Assert.Equal(94, level.levelMap[3, 39]);
 			Assert.Equal(0, level.levelMap[1, 30]);
 			GlobalSettings.useCustomLevel = true;
-			GlobalSettings.currentCustomLevel = "0,3,3\r\n1,0\n\n5,5,5";
+			GlobalSettings.currentCustomLevel = "\r\n0,3,99\r\n1,0\n100\n\n5,5,5";
 			int[,] map;
 			try {
 				map = level.GetLevel(2, 0);
+				// A map not split evenly into LoadMap's 4 x 2 parts still has its last column and row built.
+				level.LoadMap();
 			} finally {
 				GlobalSettings.useCustomLevel = false;
 			}
-			Assert.Equal(new[] { 0, 3, 3, 1, 0, 0 }, map.Cast<int>().ToArray());
-			Assert.Equal(2, map.GetLength(0));
+			Assert.Equal(new[] { 0, 3, 99, 1, 0, 0, 100, 0, 0 }, map.Cast<int>().ToArray());
+			Assert.Equal(3, map.GetLength(0));
 			Assert.Equal(1, GlobalSettings.levelSelectCurrentLevelNumber);
+			Assert.Equal(new[] { 1, 1 }, new[] { level.finishPoints.Count, level.checkPoints.Count });
 		}
 	}
 

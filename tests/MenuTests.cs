@@ -197,9 +197,10 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void AdBannerBackClosesIt()
+	public void AdBannerGetItOpensTheGamesPageAndBackClosesIt()
 	{
 		using (GameRun game = new GameRun().Start()) {
+			Assert.Contains("OpenURL " + GlobalSettings.skaterFreeUrl, game.Do("tap mainMenuGetItButton", "frames 20"));
 			Assert.Contains("CLOSING AD BANNER", game.Do("tap mainMenuBackButton", "frames 20"));
 			Assert.Equal("mainMenuCamera", Screen());
 		}

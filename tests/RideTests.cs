@@ -1,5 +1,6 @@
 // The ride (SkaterControl) and its end menus in the in-game scene, location 1 level 1.
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 public class RideTests
@@ -62,6 +63,18 @@ public class RideTests
 			game.Start(GlobalSettings.SCENE_INGAME);
 			game.Do(DropIn);
 			Assert.Contains("GUI_tricks3DText:  + Backflip", game.Do("frames 30", "swipe 700 500 700 200", "frames 5", "show"));
+		}
+	}
+
+	[Fact]
+	public void EveryVehiclesAnimatedTricksHaveAComboFrameBeforeAGrindMayLink()
+	{
+		using (GameRun game = new GameRun()) {
+			SkaterControl skater = LevelTests.Ride(game, 1);
+			game.Do("frames 2");
+			int[][] frames = (int[][])typeof(SkaterControl).GetField("trickFrameIndexes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(skater);
+			int[] comboFrames = (int[])typeof(SkaterControl).GetField("trickComboFrames", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(skater);
+			Assert.DoesNotContain(Enumerable.Range(0, frames.Length), trick => frames[trick] != null && comboFrames[trick] == 0);
 		}
 	}
 

@@ -42,6 +42,7 @@ public class AdBannerScript : MonoBehaviour
 		}
 		
 		GlobalSettings.SetTransformRelativeToCorner (GlobalSettings.GUICorner.CORNER_TOP_LEFT, 35f, 35f, mainMenuBackButton, adBannerCamera);
+		gameURL = (currentAdGame == AdGame.AD_GAME_BMX) ? GlobalSettings.bmxFreeUrl : GlobalSettings.skaterFreeUrl;
 	}
 
 	// Update is called once per frame

@@ -271,8 +271,8 @@ public class LevelSetup : MonoBehaviour {
 		int tileDivisions = 4;
 		int verticalDivisions = 2;
 		
-		// Splits the map into 4 × 2 parts, each with its own mesh. Integer division drops the
-		// remainder: with 103 columns each part is 25 wide, and columns 100 to 102 are not read.
+		// Splits the map into 4 × 2 parts, each with its own mesh. The last part in each direction
+		// also takes the remainder: with 103 columns the parts are 25, 25, 25 and 28 wide.
 		int tilePartWidth = tilesWide / tileDivisions;
 		int tilePartHeight = tilesHigh / verticalDivisions;
 		
@@ -281,10 +281,10 @@ public class LevelSetup : MonoBehaviour {
 			for(int i = 0; i < tileDivisions; i++)
 			{
 				int tileXStart = tilePartWidth * i;	
-				int tileXEnd = tileXStart + tilePartWidth;
+				int tileXEnd = (i == tileDivisions - 1) ? tilesWide : tileXStart + tilePartWidth;
 				
 				int tileYStart = tilePartHeight * j;
-				int tileYEnd = tileYStart + tilePartHeight;
+				int tileYEnd = (j == verticalDivisions - 1) ? tilesHigh : tileYStart + tilePartHeight;
 				
 				LoadMapSegment(tileXStart, tileYStart, tileXEnd,  tileYEnd);
 			}
@@ -367,7 +367,7 @@ public class LevelSetup : MonoBehaviour {
 							&& level != GlobalSettings.starTokenID
 							&& !(level == GlobalSettings.sawBladeID && locID == 2)
 							&& !(level == GlobalSettings.policeCarID && locID == 4)
-							&& !(level == GlobalSettings.flamingBarrelID && locID == 4)
+							&& level != GlobalSettings.flamingBarrelID
 							&& !(level == GlobalSettings.boulderTerrain1ID && locID == 1)
 							&& !(level == GlobalSettings.cliffHangerTileID && locID == 3)
 							&& !(level == GlobalSettings.whaleSpoutID && locID == 3)
@@ -671,9 +671,9 @@ public class LevelSetup : MonoBehaviour {
 		
 
 		
-		// Trim strips a trailing '\r', so CRLF text parses. Rows end at the first blank line, and
-		// a blank first line returns null.
-		string [] splitTileArr = input.Split('\n');         			
+		// Trim strips a trailing '\r', so CRLF text parses. Leading blank lines are skipped, and
+		// rows end at the next blank line.
+		string [] splitTileArr = input.TrimStart().Split('\n');         			
 
 		int rows = 0;
 		

@@ -568,7 +568,7 @@ public partial class SkaterControl : MonoBehaviour
 		// Boost detection samples a narrower box than the pickups do: a sixth of the skater's
 		// width, against a third. Points are checked against map bounds while still floats, before
 		// the cast to int, so negative or past-the-end positions are skipped.
-		for( int pointIndex = 0; pointIndex < 7; pointIndex++ ) {		
+		for( int pointIndex = 0; pointIndex < 8; pointIndex++ ) {		
 			// levelMap is indexed as row then column, so dimension 1 bounds x and dimension 0
 			// bounds y.
 			if( skaterCorners[pointIndex].x < levelSetupScript.levelMap.GetLength(1) && skaterCorners[pointIndex].y < levelSetupScript.levelMap.GetLength(0) ) {
@@ -611,7 +611,7 @@ public partial class SkaterControl : MonoBehaviour
 		skaterCorners[5] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y + (GlobalSettings.skaterHeight/3f) + halfTileheight);		
 		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3f, theSkater.position.y + halfTileheight);		
 		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - (GlobalSettings.skaterHeight/3f) + halfTileheight);
-		for( int pointIndex = 0; pointIndex < 7; pointIndex++ ) {		
+		for( int pointIndex = 0; pointIndex < 8; pointIndex++ ) {		
 			if( skaterCorners[pointIndex].x < levelSetupScript.levelMap.GetLength(1) && skaterCorners[pointIndex].y < levelSetupScript.levelMap.GetLength(0) ) {
 				if( skaterCorners[pointIndex].x >= 0f && skaterCorners[pointIndex].y >= 0f ) {
 					int tileValue = levelSetupScript.levelMap[(int)skaterCorners[pointIndex].y, (int)skaterCorners[pointIndex].x];
@@ -635,7 +635,7 @@ public partial class SkaterControl : MonoBehaviour
 		skaterCorners[5] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y + (GlobalSettings.skaterHeight/3f) + halfTileheight);		
 		skaterCorners[6] = GetTileIndexByCoords(theSkater.position.x + GlobalSettings.skaterWidth/3f, theSkater.position.y + halfTileheight);		
 		skaterCorners[7] = GetTileIndexByCoords(theSkater.position.x, theSkater.position.y - (GlobalSettings.skaterHeight/3f) + halfTileheight);
-		for( int pointIndex = 0; pointIndex < 7; pointIndex++ ) {		
+		for( int pointIndex = 0; pointIndex < 8; pointIndex++ ) {		
 			if( skaterCorners[pointIndex].x < levelSetupScript.levelMap.GetLength(1) && skaterCorners[pointIndex].y < levelSetupScript.levelMap.GetLength(0) ) {
 				if( skaterCorners[pointIndex].x >= 0f && skaterCorners[pointIndex].y >= 0f ) {				
 					int tileValue = levelSetupScript.levelMap[(int)skaterCorners[pointIndex].y, (int)skaterCorners[pointIndex].x];

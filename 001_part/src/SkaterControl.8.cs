@@ -124,6 +124,7 @@ public partial class SkaterControl : MonoBehaviour {
 			}
 			if (locationNumberForObjects == 4) {
 				currentCar = (Car)currentBoulderTransform.GetComponent(typeof(Car));
+				currentBird = (Bird)currentBoulderTransform.GetComponent(typeof(Bird));
 				if (currentCar != null) {
 					closestCar = closestBike;
 					// Wheel spin for cars, in degrees per second, applied only while the car moves

@@ -406,12 +406,12 @@ public partial class SkaterControl : MonoBehaviour {
         }
 
         if (!inTrickCombo) {
-            // The trick that opens a combo adds no score here. EndTrickCombo scores
-            // currentScoringTrick when the combo lands.
+            // The trick that opens a combo adds no score here. Each trick is scored when the next
+            // one joins, and EndTrickCombo scores currentScoringTrick when the combo lands.
             StartTrickCombo();
         } else {
 
-            currentComboScore += CalculateTrickScore(trickType);
+            currentComboScore += CalculateTrickScore(currentScoringTrick);
         }
 
         currentScoringTrick = trickType;
@@ -1166,7 +1166,7 @@ public partial class SkaterControl : MonoBehaviour {
         rangeTiles[9] = GetTileAtIndex((int)currentIndex.x + 3, (int)currentIndex.y + 2, false);
         rangeTiles[10] = GetTileAtIndex((int)currentIndex.x + 3, (int)currentIndex.y + 3, false);
 
-        for (var i = 0; i < rangeTiles.Length; i++) {
+        for (var i = 0; i < 11; i++) {
             if (rangeTiles[i] != null) {
 
                 if (rangeTiles[i].IsGrind(collisionPoint)) {
