@@ -43,7 +43,7 @@ public class LevelTests
 			ArrayList[] lists = { GlobalSettings.boulderList, GlobalSettings.sawList, GlobalSettings.cliffHangerList,
 				GlobalSettings.whaleSpoutList, GlobalSettings.whaleJumpList, GlobalSettings.flamingBarrelList };
 			Assert.Equal(movingObjects, string.Join(" ", lists.Select(l => l.Count)));
-			// The location's own art for the rail slot (SkaterControl.5 remaps slots on the first gameplay frame).
+			// The location's own art for the rail slot (SkaterControl's Update remaps slots on the first gameplay frame).
 			Tile[] tiles = (Tile[])typeof(SkaterControl).GetField("tileMappings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(skater);
 			Assert.Equal(railTile, tiles[13].GetTileID());
 			Assert.Equal(102, tiles[102].GetTileID() % 1000);
