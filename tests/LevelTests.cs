@@ -1,4 +1,4 @@
-// Issue 4: the level maps as LevelSetup reads them, the in-game scene built for each location, and the tile rules.
+// The level maps as LevelSetup reads them, the in-game scene built for each location, and the tile rules.
 using System.Collections;
 using System.Linq;
 using System.Reflection;

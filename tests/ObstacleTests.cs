@@ -1,4 +1,4 @@
-// Job 9: each location's obstacles move or animate, slam the rider on a hit, and reset when the rider respawns.
+// Each location's obstacles move or animate, slam the rider on a hit, and reset when the rider respawns.
 using System.Collections;
 using UnityEngine;
 using Xunit;
