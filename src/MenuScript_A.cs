@@ -1872,13 +1872,13 @@ public class MenuScript_A : MonoBehaviour {
 		// to 120. A button placed left of -500 in the scene counts as already hidden.
 		if(buttonToHide.position.x > -500) buttonToHide.position = new Vector3(buttonToHide.position.x - 99999, buttonToHide.position.y, buttonToHide.position.z);
 	}
-	private void ShowGUIButton(Transform buttonToHide)
+	private void ShowGUIButton(Transform buttonToShow)
 	{
-		if(buttonToHide == null) return;
+		if(buttonToShow == null) return;
 		
 		// This only undoes the shift made by HideGUIButton. A button that is already visible is
 		// left where it is.
-		if(buttonToHide.position.x < -500) buttonToHide.position = new Vector3(buttonToHide.position.x + 99999, buttonToHide.position.y, buttonToHide.position.z);
+		if(buttonToShow.position.x < -500) buttonToShow.position = new Vector3(buttonToShow.position.x + 99999, buttonToShow.position.y, buttonToShow.position.z);
 	}
 	
 	
