@@ -1630,10 +1630,10 @@ public class MenuScript_A : MonoBehaviour {
 				}
 				else if(currentButtonID == BUTTON_BUYNOW_GET_IT_HERE)
 				{
-					Dictionary<string, string> flurryParams1 = new Dictionary<string, string>();
+					Dictionary<string, string> flurryParams = new Dictionary<string, string>();
 					
-					flurryParams1.Add("CLICKED_BUY_NOW", ""+GlobalSettings.levelSelectCurrentLevelNumber);
-					FlurryHelper.logEventWithParameters("FULLSCREEN_PROMO_GET_IT_HERE", flurryParams1, false);
+					flurryParams.Add("CLICKED_BUY_NOW", ""+GlobalSettings.levelSelectCurrentLevelNumber);
+					FlurryHelper.logEventWithParameters("FULLSCREEN_PROMO_GET_IT_HERE", flurryParams, false);
 					
 					Application.OpenURL(GlobalSettings.paidVersionLink);
 				}
@@ -1766,10 +1766,10 @@ public class MenuScript_A : MonoBehaviour {
 				}
 				else if(currentButtonID == BUTTON_MAIN_MENU_BUY_NOW)
 				{
-					Dictionary<string, string> flurryParams1 = new Dictionary<string, string>();
+					Dictionary<string, string> flurryParams = new Dictionary<string, string>();
 					
-					flurryParams1.Add("CLICKED_BUY_NOW", ""+GlobalSettings.levelSelectCurrentLevelNumber);
-					FlurryHelper.logEventWithParameters("MAIN_MENU_BUY_NOW", flurryParams1, false);
+					flurryParams.Add("CLICKED_BUY_NOW", ""+GlobalSettings.levelSelectCurrentLevelNumber);
+					FlurryHelper.logEventWithParameters("MAIN_MENU_BUY_NOW", flurryParams, false);
 					
 					Application.OpenURL(GlobalSettings.paidVersionLink);
 				}
