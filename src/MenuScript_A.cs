@@ -3034,14 +3034,14 @@ bool createdButtons;
 		locationPanel7Position = new Vector3(670 + (6*locationPanelSpacing), locationButtonY, panelZ);
 		
 		
-		float locationPanelHighlightOffSet = 0.06f;
+		float locationPanelLockedOffset = 0.06f;
 		
 		// Each locked overlay shares its panel's x and y but sits 0.06 lower in z, so the two
 		// quads never share a depth.
-		Vector3 locationPanel2HighlightPosition = new Vector3(locationPanel2Position.x, locationPanel2Position.y, locationPanel2Position.z - locationPanelHighlightOffSet);
-		Vector3 locationPanel3HighlightPosition = new Vector3(locationPanel3Position.x, locationPanel3Position.y, locationPanel3Position.z - locationPanelHighlightOffSet);
-		Vector3 locationPanel4HighlightPosition = new Vector3(locationPanel4Position.x, locationPanel4Position.y, locationPanel4Position.z - locationPanelHighlightOffSet);
-		Vector3 locationPanel5HighlightPosition = new Vector3(locationPanel5Position.x, locationPanel5Position.y, locationPanel5Position.z - locationPanelHighlightOffSet);
+		Vector3 locationPanel2LockedPosition = new Vector3(locationPanel2Position.x, locationPanel2Position.y, locationPanel2Position.z - locationPanelLockedOffset);
+		Vector3 locationPanel3LockedPosition = new Vector3(locationPanel3Position.x, locationPanel3Position.y, locationPanel3Position.z - locationPanelLockedOffset);
+		Vector3 locationPanel4LockedPosition = new Vector3(locationPanel4Position.x, locationPanel4Position.y, locationPanel4Position.z - locationPanelLockedOffset);
+		Vector3 locationPanel5LockedPosition = new Vector3(locationPanel5Position.x, locationPanel5Position.y, locationPanel5Position.z - locationPanelLockedOffset);
 		
 		
 		float[] locationPanel1UVandSize = {0,0,256,256};
@@ -3193,7 +3193,7 @@ bool createdButtons;
 		GUI_locationPanel7 = go.transform;
 		
 		go = CreateQuadMesh("GEN_LOCATION_PANEL_2_LOCKED",
-							locationPanel2HighlightPosition, 
+							locationPanel2LockedPosition, 
 							213, 
 							205, 
 							menuMaterial,
@@ -3206,7 +3206,7 @@ bool createdButtons;
 		GUI_locationPanel2Locked = go.transform;
 		
 		go = CreateQuadMesh("GEN_LOCATION_PANEL_3_LOCKED",
-							locationPanel3HighlightPosition, 
+							locationPanel3LockedPosition, 
 							213, 
 							205, 
 							menuMaterial,
@@ -3219,7 +3219,7 @@ bool createdButtons;
 		GUI_locationPanel3Locked = go.transform;
 		
 		go = CreateQuadMesh("GEN_LOCATION_PANEL_4_LOCKED",
-							locationPanel4HighlightPosition, 
+							locationPanel4LockedPosition, 
 							213, 
 							205, 
 							menuMaterial,
