@@ -301,7 +301,7 @@ public class LevelSetup : MonoBehaviour {
 	{
 		vertCount = 0;
 		
-		int level = 0;
+		int tileID = 0;
 		Vector3 tileStart = new Vector3(0,0,0);
 		Vector3 tileOrigin = new Vector3(0,0,0);
 		Vector3 tilePos;
@@ -315,7 +315,7 @@ public class LevelSetup : MonoBehaviour {
 		
 		int locID = int.Parse(locationNumber);
 		
-		Transform varTrans = null;
+		Transform tokenMaster = null;
 		
 		int finishTileID = 0;
 		
@@ -325,7 +325,7 @@ public class LevelSetup : MonoBehaviour {
 		{
 			for(int i = tileXStart; i < tileXEnd; i++)
 			{
-				level = levelMap[j, i];		
+				tileID = levelMap[j, i];		
 				tileStart.x = tileOrigin.x + i * tileWidth;
 				tileStart.y = tileOrigin.y - j * tileHeight;
 			
@@ -337,24 +337,24 @@ public class LevelSetup : MonoBehaviour {
 				tilePos = tileStart;
 				
 				//If the tile is not blank
-				if(level > 0)
+				if(tileID > 0)
 				{
 					isEmptySegment = false;
 					
 					// Stored as map coordinates (column, row), not world positions. These tiles
 					// are still drawn as plain tiles below.
-					if(level == GlobalSettings.finishTileID)
+					if(tileID == GlobalSettings.finishTileID)
 					{
 						finishPoints.Add(new Vector2(i, j));	
 					}
-					else if(level == GlobalSettings.checkpointTileID1
+					else if(tileID == GlobalSettings.checkpointTileID1
 							||
-							level == GlobalSettings.checkpointTileID2
+							tileID == GlobalSettings.checkpointTileID2
 							)
 					{
 						checkPoints.Add(new Vector2(i, j));
 					}
-					else if(level == 111 && locID == 4)
+					else if(tileID == 111 && locID == 4)
 					{
 						checkPoints.Add(new Vector2(i, j));	
 					}
@@ -362,31 +362,31 @@ public class LevelSetup : MonoBehaviour {
 					// Any ID not excluded here is drawn as a plain tile and skips the rest of the
 					// loop. A special tile handled below must also be listed here, or its branch
 					// never runs.
-					if(level != GlobalSettings.collectTokenID
-							&& level != GlobalSettings.arrowBoostID
-							&& level != GlobalSettings.starTokenID
-							&& !(level == GlobalSettings.sawBladeID && locID == 2)
-							&& !(level == GlobalSettings.policeCarID && locID == 4)
-							&& level != GlobalSettings.flamingBarrelID
-							&& !(level == GlobalSettings.boulderTerrain1ID && locID == 1)
-							&& !(level == GlobalSettings.cliffHangerTileID && locID == 3)
-							&& !(level == GlobalSettings.whaleSpoutID && locID == 3)
-							&& !(level == GlobalSettings.whaleJumpID && locID == 3))
+					if(tileID != GlobalSettings.collectTokenID
+							&& tileID != GlobalSettings.arrowBoostID
+							&& tileID != GlobalSettings.starTokenID
+							&& !(tileID == GlobalSettings.sawBladeID && locID == 2)
+							&& !(tileID == GlobalSettings.policeCarID && locID == 4)
+							&& tileID != GlobalSettings.flamingBarrelID
+							&& !(tileID == GlobalSettings.boulderTerrain1ID && locID == 1)
+							&& !(tileID == GlobalSettings.cliffHangerTileID && locID == 3)
+							&& !(tileID == GlobalSettings.whaleSpoutID && locID == 3)
+							&& !(tileID == GlobalSettings.whaleJumpID && locID == 3))
 					{
 						//A plain tile, draw it as part of the tileset
-						AddTile(tilePos, tileWidth, tileHeight, level);
+						AddTile(tilePos, tileWidth, tileHeight, tileID);
 						continue;
 					}
 					
-					// childPos is the bottom-centre of the cell.
-					Transform parentTran = boulderMaster;
-					Vector3 childPos = tilePos;
-					childPos.x += tileWidth/2;
-					childPos.y -= tileHeight;
+					// spawnPos is the bottom-centre of the cell.
+					Transform masterTran = boulderMaster;
+					Vector3 spawnPos = tilePos;
+					spawnPos.x += tileWidth/2;
+					spawnPos.y -= tileHeight;
 					
 					//IF THE TILE IS THE SPINNING SAW BLADE, CONSTRUCT A SEPERATE OBJECT AS WELL AS THE TILE
 				
-					if(level == GlobalSettings.sawBladeID && locID == 2)
+					if(tileID == GlobalSettings.sawBladeID && locID == 2)
 					{
 						if(addMovingObjects)
 						{
@@ -398,12 +398,12 @@ public class LevelSetup : MonoBehaviour {
 										sawStartPos, sawBladeMaster.rotation));
 						}				
 														
-						AddTile(tilePos, tileWidth, tileHeight, level);	
+						AddTile(tilePos, tileWidth, tileHeight, tileID);	
 					
 					}
 					
 					//ADD IN THE BOOST ARROW TILE!
-					if(level == GlobalSettings.arrowBoostID)
+					if(tileID == GlobalSettings.arrowBoostID)
 					{
 						Vector3 arrowPos = tilePos;
 						arrowPos.x += tileWidth/1.75f;
@@ -416,14 +416,14 @@ public class LevelSetup : MonoBehaviour {
 					
 					// Keyed "column_row", e.g. "12_5". Hashtable.Add throws on a duplicate key, so
 					// the hash must be cleared, as LoadMap does, before cells are built again.
-					if(level == GlobalSettings.starTokenID)
+					if(tileID == GlobalSettings.starTokenID)
 					{
-						varTrans = starMaster;
+						tokenMaster = starMaster;
 						tokenHash.Add(i + "_" + j, 
-						(Transform)Instantiate(varTrans, childPos, varTrans.rotation));
+						(Transform)Instantiate(tokenMaster, spawnPos, tokenMaster.rotation));
 					}
 					
-					if(level == GlobalSettings.whaleJumpID && locID == 3)
+					if(tileID == GlobalSettings.whaleJumpID && locID == 3)
 					{
 						
 						if(addMovingObjects)
@@ -445,13 +445,13 @@ public class LevelSetup : MonoBehaviour {
 													
 					}
 					
-					if(level == GlobalSettings.collectTokenID)
+					if(tileID == GlobalSettings.collectTokenID)
 					{
-						varTrans = tokenLIFE; 
+						tokenMaster = tokenLIFE; 
 						tokenHash.Add(i + "_" + j, 
-						(Transform)Instantiate(varTrans, childPos, varTrans.rotation));
+						(Transform)Instantiate(tokenMaster, spawnPos, tokenMaster.rotation));
 					}
-					else if(level == GlobalSettings.flamingBarrelID && locID == 4)
+					else if(tileID == GlobalSettings.flamingBarrelID && locID == 4)
 					{
 						
 						if(addMovingObjects)
@@ -467,9 +467,9 @@ public class LevelSetup : MonoBehaviour {
 										startPos, flamingBarrelMaster.rotation));
 						}
 						
-						AddTile(tilePos, tileWidth, tileHeight, level);
+						AddTile(tilePos, tileWidth, tileHeight, tileID);
 					}
-					else if(level == GlobalSettings.flamingBarrelID && locID == 3)
+					else if(tileID == GlobalSettings.flamingBarrelID && locID == 3)
 					{
 						if(addMovingObjects)
 						{
@@ -483,9 +483,9 @@ public class LevelSetup : MonoBehaviour {
 										startPos, flamingBarrelMaster.rotation));	
 						}							
 						
-						AddTile(tilePos, tileWidth, tileHeight, level);										
+						AddTile(tilePos, tileWidth, tileHeight, tileID);										
 					}
-					else if(level == GlobalSettings.flamingBarrelID)
+					else if(tileID == GlobalSettings.flamingBarrelID)
 					{
 						Vector3 startPos = tilePos;
 						startPos.x += tileWidth/2.15f;
@@ -496,9 +496,9 @@ public class LevelSetup : MonoBehaviour {
 							(Transform)Instantiate(flamingBarrelMaster, 
 							        startPos, flamingBarrelMaster.rotation));
 						
-						AddTile(tilePos, tileWidth, tileHeight, level);			
+						AddTile(tilePos, tileWidth, tileHeight, tileID);			
 					}
-					else if(level == GlobalSettings.whaleSpoutID && locID == 3)
+					else if(tileID == GlobalSettings.whaleSpoutID && locID == 3)
 					{
 						// Spawned at the prefab's position, then moved onto the tile, with a
 						// replacement tile drawn underneath.
@@ -519,7 +519,7 @@ public class LevelSetup : MonoBehaviour {
 						
 						Debug.Log ("ADDED WHALE SPOUT HERE:");
 					}
-					else if(level == GlobalSettings.cliffHangerTileID && locID == 3)
+					else if(tileID == GlobalSettings.cliffHangerTileID && locID == 3)
 					{
 							
 						Transform cliffTran = (Transform)Instantiate(cliffHangerMaster, 
@@ -539,7 +539,7 @@ public class LevelSetup : MonoBehaviour {
 						
 						Debug.Log ("ADDED CLIFFHANGER HERE:");								
 					}
-					else if(level == GlobalSettings.boulderTerrain1ID)
+					else if(tileID == GlobalSettings.boulderTerrain1ID)
 					{		
 						// Counts boulders and cars in this segment only. It indexes the 50-slot
 						// wheel arrays, so more than 50 in one segment throws
@@ -548,19 +548,19 @@ public class LevelSetup : MonoBehaviour {
 						
 						if(locID == 1)
 						{
-							parentTran = boulderMaster;
-							childPos.y += tileHeight/1.42f;
+							masterTran = boulderMaster;
+							spawnPos.y += tileHeight/1.42f;
 						}
 						
 						if(addMovingObjects)
 						{
 							Transform boulderTran = 
-								(Transform)Instantiate(parentTran, parentTran.position
-											, parentTran.rotation);
+								(Transform)Instantiate(masterTran, masterTran.position
+											, masterTran.rotation);
 							boulderTran.tag = "boulder";
 						
 						
-							boulderTran.position = new Vector3(childPos.x, childPos.y, -0.6f);
+							boulderTran.position = new Vector3(spawnPos.x, spawnPos.y, -0.6f);
 													
 							GlobalSettings.boulderList.Add(boulderTran);
 							GlobalSettings.boulderStartPositions.Add(boulderTran.position);
@@ -570,21 +570,21 @@ public class LevelSetup : MonoBehaviour {
 						AddTile(tilePos, tileWidth, tileHeight, 
 						        GlobalSettings.boulderTerrain1ReplacementID);
 					}
-					else if(level == GlobalSettings.policeCarID 
+					else if(tileID == GlobalSettings.policeCarID 
 							&& locID == 4)
 					{
 						// Cars share boulderList and boulderStartPositions with boulders, keeping
 						// the two lists index-aligned. Unlike boulders, cars spawn even when
 						// addMovingObjects is false.
 						moveableObjectCount += 1;
-						parentTran = carMaster;
+						masterTran = carMaster;
 						carCount += 1;
-						childPos.y += tileHeight/1.34f;
+						spawnPos.y += tileHeight/1.34f;
 						
-						Transform carTran = (Transform)Instantiate(parentTran, 
-								parentTran.position, parentTran.rotation);
+						Transform carTran = (Transform)Instantiate(masterTran, 
+								masterTran.position, masterTran.rotation);
 						
-						carTran.position = new Vector3(childPos.x, childPos.y, -0.6f);
+						carTran.position = new Vector3(spawnPos.x, spawnPos.y, -0.6f);
 						carTran.tag = "car";
 						
 						GlobalSettings.boulderList.Add(carTran);
@@ -673,15 +673,15 @@ public class LevelSetup : MonoBehaviour {
 		
 		// Trim strips a trailing '\r', so CRLF text parses. Leading blank lines are skipped, and
 		// rows end at the next blank line.
-		string [] splitTileArr = input.TrimStart().Split('\n');         			
+		string [] lines = input.TrimStart().Split('\n');         			
 
 		int rows = 0;
 		
-		for(int i = 0; i < splitTileArr.Length; i++)
+		for(int i = 0; i < lines.Length; i++)
 		{
-			string tempStr = splitTileArr[i].Trim();
+			string line = lines[i].Trim();
 			
-			if(!tempStr.Equals(string.Empty))
+			if(!line.Equals(string.Empty))
 			{
 				rows += 1;
 			}
@@ -691,23 +691,23 @@ public class LevelSetup : MonoBehaviour {
 			}
 		}
 		
-		bool isFirstRun = false;
+		bool resultCreated = false;
 		int cols = 0;
 		int maxRows = rows;
 		
 		for(int i = 0; i < rows; i++)
 		{
-			string tempStr = splitTileArr[i].Trim();
-			string [] tileArr = tempStr.Split(',');	
+			string line = lines[i].Trim();
+			string [] tileArr = line.Split(',');	
 			
-			if(!isFirstRun)
+			if(!resultCreated)
 			{
 				// The first row fixes the width. A longer later row throws
 				// IndexOutOfRangeException, and a shorter one leaves zeros, which are blank cells.
 				// "0,3,3\n1,0,2" gives a 2 × 3 array.
 				cols = tileArr.Length;
 				result = new int[maxRows, cols];
-				isFirstRun = true;
+				resultCreated = true;
 			}
 			
 			for(int j = 0; j < tileArr.Length; j++)
