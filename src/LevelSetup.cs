@@ -111,8 +111,8 @@ public class LevelSetup : MonoBehaviour {
 	{
 		
 		
-		// This local is the atlas width and hides the map-width field of the same name.
-		int tilesWide = 11;
+		// This local is the atlas width in tiles; the map width is the tilesWide field.
+		int atlasTilesWide = 11;
 		
 		verts.Add(pos);
 		verts.Add(pos + new Vector3(width, 0, 0));
@@ -121,8 +121,8 @@ public class LevelSetup : MonoBehaviour {
 		
 		debugVertCount += 4;
 		
-		float tx = tileIndex % tilesWide;
-		float ty = tileIndex / tilesWide;
+		float tx = tileIndex % atlasTilesWide;
+		float ty = tileIndex / atlasTilesWide;
 		
 		
 		int tu = 0;
