@@ -127,16 +127,16 @@ public class LevelSetup : MonoBehaviour {
 		
 		int tu = 0;
 		
-		if (tileIndex >= 11)
+		if (tileIndex >= atlasTilesWide)
 		{
-			tu = tileIndex % 11;	
+			tu = tileIndex % atlasTilesWide;	
 		}
 		else
 		{
 			tu = tileIndex;
 		}
 		
-		int tv = tileIndex / 11;
+		int tv = tileIndex / atlasTilesWide;
 		
 		float u1 = (tu) * 0.08984375f;
 		float v1 = (tv) * 0.08984375f;
