@@ -910,13 +910,13 @@ public class MenuScript_B : MonoBehaviour
 	/// Mirror of HideGUIButton: adds back 99999 only when x is at or below -200, so a visible
 	/// control placed at x below -200 in the scene would be shoved off screen by this call.
 	/// </summary>
-	private void ShowGUIButton(Transform buttonToHide)
+	private void ShowGUIButton(Transform buttonToShow)
 	{
-		if (buttonToHide == null || buttonToHide.position.x >= -200f)
+		if (buttonToShow == null || buttonToShow.position.x >= -200f)
 		{
 			return;
 		}
-		buttonToHide.position = new Vector3((buttonToHide.position.x + 99999f), buttonToHide.position.y, buttonToHide.position.z);
+		buttonToShow.position = new Vector3((buttonToShow.position.x + 99999f), buttonToShow.position.y, buttonToShow.position.z);
 	}
 
 	private void LoadSelectedLevelLite(int locationNumber, int levelButtonHit)
