@@ -145,10 +145,10 @@ public class EndGameScript : MonoBehaviour
 		}
 	}
 	
-	void ShowGUIButton (Transform buttonToHide)
+	void ShowGUIButton (Transform buttonToShow)
 	{
-		if (buttonToHide.position.x < -200f) {
-			buttonToHide.position = new Vector3 (buttonToHide.position.x + 99999f, buttonToHide.position.y, buttonToHide.position.z);
+		if (buttonToShow.position.x < -200f) {
+			buttonToShow.position = new Vector3 (buttonToShow.position.x + 99999f, buttonToShow.position.y, buttonToShow.position.z);
 		}
 	}
 
