@@ -513,7 +513,7 @@ public class MenuScript_B : MonoBehaviour
 			{
 				// Same two-per-location mapping as the lite buttons, then shifted to one-based
 				// location and level numbers for HasAchievement.
-				locationNumber = (int)((float)levelIndex / 2f);
+				locationNumber = (int)(levelIndex / 2f);
 				levelNumber = levelIndex % 2;
 				locationNumber++;
 				levelNumber++;
@@ -1207,7 +1207,7 @@ public class MenuScript_B : MonoBehaviour
 		if (GlobalSettings.soundEnabled)
 		{
 			// Volume is stored as 0 to 100; 75 becomes 0.75.
-			audioObj.audio.volume = GlobalSettings.soundVolume / (float)100 * 1f;
+			audioObj.audio.volume = GlobalSettings.soundVolume / 100f * 1f;
 			audioObj.audio.Play();
 		}
 	}
