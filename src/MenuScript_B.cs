@@ -866,7 +866,7 @@ public class MenuScript_B : MonoBehaviour
 	{
 		// Pro pack levels continue numbering across pages, 15 per page; page 2, button 3 gives
 		// level 18.
-		int proPackLevelNumber = (GlobalSettings.currentPageNumber - 1) * 15 + levelNumber;
+		int proPackLevelNumber = (GlobalSettings.currentPageNumber - 1) * GlobalSettings.numberOfLevelsPerLevelSelectPage + levelNumber;
 		LoadSelectedLevel(locationNumber, proPackLevelNumber, true);
 	}
 
