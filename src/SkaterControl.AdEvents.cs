@@ -33,11 +33,11 @@ public partial class SkaterControl : MonoBehaviour {
 	void didCacheInterstitialEvent(string location) {
 		Debug.Log("ChartboostAndroid.didCacheInterstitialEvent: " + location);
 	}
-	void didFinishInterstitialEvent(string param) {
+	void didFinishInterstitialEvent(string location) {
 		// Closing the interstitial clears the flag so the game no longer treats an ad as on
 		// screen.
 		AdHelper.ShowingChartboostAd = false;
-		Debug.Log("ChartboostAndroid.didFinishInterstitialEvent: " + param);
+		Debug.Log("ChartboostAndroid.didFinishInterstitialEvent: " + location);
 	}
 	
 	void didFailToLoadInterstitialEvent(string location) {
