@@ -131,28 +131,28 @@ public partial class SkaterControl : MonoBehaviour
 	{
 		if (this.isFlipping)
 		{
-			float num = 60f;
+			float stopShortDegrees = 60f;
 			if (this.forwardFlipping)
 			{
-				num = 0f;
+				stopShortDegrees = 0f;
 			}
-			float num2 = this.backflipSpeed * this.currentDelta;
+			float rotationStep = this.backflipSpeed * this.currentDelta;
 			// The stop check runs before this frame's rotation is added, so the last step can
 			// overshoot the limit. A backflip stops 60 degrees short of full turns. With one
 			// rotation it stops once rotation minus start passes 300. A forward flip runs the full
 			// 360 per rotation.
-			if (this.rotationAmount - this.startRotation > this.numberOfBackflipRotations * 360 - num)
+			if (this.rotationAmount - this.startRotation > this.numberOfBackflipRotations * 360 - stopShortDegrees)
 			{
 				this.StopFlip();
 			}
-			this.rotationAmount += num2;
+			this.rotationAmount += rotationStep;
 			if (this.forwardFlipping)
 			{
-				this.theSkater.Rotate(0f, 0f, -num2);
+				this.theSkater.Rotate(0f, 0f, -rotationStep);
 			}
 			else
 			{
-				this.theSkater.Rotate(0f, 0f, num2);
+				this.theSkater.Rotate(0f, 0f, rotationStep);
 			}
 		}
 	}
@@ -177,9 +177,9 @@ public partial class SkaterControl : MonoBehaviour
 		this.popupTextHighScoreMesh.text = string.Empty + GlobalSettings.GetHighScoreForLocationAndLevel(GlobalSettings.levelSelectCurrentLocationNumber, GlobalSettings.levelSelectCurrentLevelNumber);
 		this.popupTextHighScoreShadowMesh.text = this.popupTextHighScoreMesh.text;
 		FlurryHelper.endTimedEvent("PLAY_LEVEL");
-		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		dictionary.Add("LEVEL_NUMBER", string.Empty + GlobalSettings.levelSelectCurrentLevelNumber);
-		FlurryHelper.logEventWithParameters("FINISHED_LEVEL", dictionary, false);
+		Dictionary<string, string> parameters = new Dictionary<string, string>();
+		parameters.Add("LEVEL_NUMBER", string.Empty + GlobalSettings.levelSelectCurrentLevelNumber);
+		FlurryHelper.logEventWithParameters("FINISHED_LEVEL", parameters, false);
 		if (GlobalSettings.levelSelectAutoMode)
 		{
 			this.ResetAutoModeButtons();
@@ -202,24 +202,24 @@ public partial class SkaterControl : MonoBehaviour
 			// Only the points earned in this level count, not the running total. For example, 1200
 			// now minus 800 at level start gives 400, which is compared with the target in the
 			// table.
-			int num = (int)GlobalSettings.levelSelectCurrentScore - GlobalSettings.levelSelectLevelStartScore;
+			int scoreThisLevel = (int)GlobalSettings.levelSelectCurrentScore - GlobalSettings.levelSelectLevelStartScore;
 			// The score tables are zero-based, so location and level numbers, which start at 1,
 			// are reduced by 1.
-			int num2 = GlobalSettings.levelScoresToBeat[GlobalSettings.levelSelectCurrentLocationNumber - 1, GlobalSettings.levelSelectCurrentLevelNumber - 1];
+			int scoreToBeat = GlobalSettings.levelScoresToBeat[GlobalSettings.levelSelectCurrentLocationNumber - 1, GlobalSettings.levelSelectCurrentLevelNumber - 1];
 			if (GlobalSettings.liteMode && !GlobalSettings.freeFullVersion)
 			{
-				num2 = GlobalSettings.levelScoresToBeat_LITE[GlobalSettings.levelSelectCurrentLocationNumber - 1, GlobalSettings.levelSelectCurrentLevelNumber - 1];
+				scoreToBeat = GlobalSettings.levelScoresToBeat_LITE[GlobalSettings.levelSelectCurrentLocationNumber - 1, GlobalSettings.levelSelectCurrentLevelNumber - 1];
 			}
-			if (num >= num2)
+			if (scoreThisLevel >= scoreToBeat)
 			{
 				GlobalSettings.AddLevelAchievement(GlobalSettings.levelSelectCurrentLocationNumber, GlobalSettings.levelSelectCurrentLevelNumber, GlobalSettings.ACHIEVE_TYPE_SCORE);
 				this.achievedScore = true;
 			}
 		}
-		int num3 = 0;
+		int levelOnlyScore = 0;
 		if (GlobalSettings.levelSelectMode)
 		{
-			num3 = (int)GlobalSettings.levelSelectCurrentScore - GlobalSettings.levelSelectLevelStartScore;
+			levelOnlyScore = (int)GlobalSettings.levelSelectCurrentScore - GlobalSettings.levelSelectLevelStartScore;
 		}
 		// The tokens achievement needs at least 5 tokens collected in this level.
 		if (GlobalSettings.levelSelectMode && GlobalSettings.levelSelectLastTokenCount >= 5)
@@ -269,8 +269,8 @@ public partial class SkaterControl : MonoBehaviour
 		{
 			// This shows one running level number across locations. For example, with 5 levels per
 			// location in the lite table, location 2 level 3 shows as level 8.
-			int num5 = (this.locationNumberAtStart - 1) * GlobalSettings.numberOfLevelsPerLocation_LITE + this.levelNumberAtStart;
-			this.SetGuiLevelInfoText("LEVEL " + num5 + " COMPLETE!", string.Empty);
+			int actualLevelNumber = (this.locationNumberAtStart - 1) * GlobalSettings.numberOfLevelsPerLocation_LITE + this.levelNumberAtStart;
+			this.SetGuiLevelInfoText("LEVEL " + actualLevelNumber + " COMPLETE!", string.Empty);
 		}
 		if (this.levelNumberAtStart == GlobalSettings.numberOfLevelsPerLocation && this.locationNumberAtStart == 4)
 		{
@@ -298,11 +298,11 @@ public partial class SkaterControl : MonoBehaviour
 		});
 		// This counts the achievements earned in this finish. The sound plays only for the first
 		// one, so several achievements give one chime.
-		int num6 = 0;
+		int achievementCount = 0;
 		if (this.achievedScore)
 		{
 			this.SetGuiLevelInfoSubText("HIGH SCORE ACHIEVEMENT!\n", true);
-			if (num6 == 0)
+			if (achievementCount == 0)
 			{
 				this.PlaySound(this.soundAchievement);
 			}
@@ -311,12 +311,12 @@ public partial class SkaterControl : MonoBehaviour
 			{
 				GlobalSettings.lastPlayGotScoreAchievement = true;
 			}
-			num6++;
+			achievementCount++;
 		}
 		if (this.achievedTokens)
 		{
 			this.SetGuiLevelInfoSubText("ALL TOKENS ACHIEVEMENT!\n", true);
-			if (num6 == 0)
+			if (achievementCount == 0)
 			{
 				this.PlaySound(this.soundAchievement);
 			}
@@ -324,12 +324,12 @@ public partial class SkaterControl : MonoBehaviour
 			{
 				GlobalSettings.lastPlayGotTokensAchievement = true;
 			}
-			num6++;
+			achievementCount++;
 		}
 		if (this.achievedLives)
 		{
 			this.SetGuiLevelInfoSubText("NO SLAMS ACHIEVEMENT!\n", true);
-			if (num6 == 0)
+			if (achievementCount == 0)
 			{
 				this.PlaySound(this.soundAchievement);
 			}
@@ -337,13 +337,13 @@ public partial class SkaterControl : MonoBehaviour
 			{
 				GlobalSettings.lastPlayGotLivesAchievement = true;
 			}
-			num6++;
+			achievementCount++;
 		}
-		GlobalSettings.lastLevelOnlyScore = num3;
-		GlobalSettings.AddLevelScore(GlobalSettings.levelSelectCurrentLocationNumber, GlobalSettings.levelSelectCurrentLevelNumber, num3);
+		GlobalSettings.lastLevelOnlyScore = levelOnlyScore;
+		GlobalSettings.AddLevelScore(GlobalSettings.levelSelectCurrentLocationNumber, GlobalSettings.levelSelectCurrentLevelNumber, levelOnlyScore);
 		GlobalSettings.SaveAchievements();
 		GlobalSettings.SaveLevelScores();
-		GlobalSettings.lastPlayAchievementCount = num6;
+		GlobalSettings.lastPlayAchievementCount = achievementCount;
 		// The share message is cut to at most 140 characters.
 		if (GlobalSettings.twitterMessage.Length > 140)
 		{
@@ -517,29 +517,29 @@ public partial class SkaterControl : MonoBehaviour
 					{
 						this.lastCollisionSlope = this.currTile.GetSlopeAtCollisionPoint(this.collisionPoint);
 					}
-					float slopeAtCollisionPoint2 = this.currTile.GetSlopeAtCollisionPoint(this.collisionPoint);
-					if (slopeAtCollisionPoint2 != 0f)
+					float slopeAtCollisionPoint = this.currTile.GetSlopeAtCollisionPoint(this.collisionPoint);
+					if (slopeAtCollisionPoint != 0f)
 					{
 						// Slopes between -5 and 5 degrees count as flat, and the vertical speed is
 						// zeroed.
-						if (slopeAtCollisionPoint2 > 5f)
+						if (slopeAtCollisionPoint > 5f)
 						{
 							// Downhill, speed increases in proportion to slope/45. The vertical
 							// speed follows the slope: y = -x·slope/45. At 22.5 degrees and x =
 							// 10, y = -5.
-							float num = 45f / slopeAtCollisionPoint2;
-							this.moveVector.x = this.moveVector.x + this.downSlopeSpeedGain * (slopeAtCollisionPoint2 / 45f) * this.currentDelta;
-							this.moveVector.y = this.moveVector.x / -num;
+							float inverseSlopeFraction = 45f / slopeAtCollisionPoint;
+							this.moveVector.x = this.moveVector.x + this.downSlopeSpeedGain * (slopeAtCollisionPoint / 45f) * this.currentDelta;
+							this.moveVector.y = this.moveVector.x / -inverseSlopeFraction;
 						}
-						else if (slopeAtCollisionPoint2 < -5f)
+						else if (slopeAtCollisionPoint < -5f)
 						{
 							// Uphill the slope is negative, so slope/45 is negative and it scales
 							// the loss. The same rule gives a rising y. At -22.5 degrees and x =
 							// 10, y = +5.
-							float num2 = 45f / slopeAtCollisionPoint2;
-							float num3 = this.upSlopeSpeedLoss * (slopeAtCollisionPoint2 / 45f) * this.currentDelta;
-							this.moveVector.x += num3;
-							this.moveVector.y = this.moveVector.x / -num2;
+							float inverseSlopeFraction = 45f / slopeAtCollisionPoint;
+							float speedChange = this.upSlopeSpeedLoss * (slopeAtCollisionPoint / 45f) * this.currentDelta;
+							this.moveVector.x += speedChange;
+							this.moveVector.y = this.moveVector.x / -inverseSlopeFraction;
 						}
 						else
 						{
@@ -556,8 +556,8 @@ public partial class SkaterControl : MonoBehaviour
 		{
 			// While falling, forward speed changes with vertical speed, and it is never allowed
 			// below zero.
-			float num4 = this.moveVector.y * this.fallingParabolicSlowdown;
-			this.moveVector.x -= num4 * this.currentDelta;
+			float parabolicSlowdown = this.moveVector.y * this.fallingParabolicSlowdown;
+			this.moveVector.x -= parabolicSlowdown * this.currentDelta;
 			if (this.moveVector.x < 0f)
 			{
 				this.moveVector.x = 0f;
@@ -663,24 +663,24 @@ public partial class SkaterControl : MonoBehaviour
 		// The saved checkpoint is in world units and is divided by the tile size to match the
 		// tile-unit checkpoint list. Only x is compared, so every checkpoint at or before the
 		// current x is dropped.
-		Vector2 vector = new Vector2(GlobalSettings.levelSelectCurrentCheckpointXPos / GlobalSettings.tileWidth, GlobalSettings.levelSelectCurrentCheckpointYPos / GlobalSettings.tileHeight);
-		ArrayList arrayList = new ArrayList();
+		Vector2 savedCheckpoint = new Vector2(GlobalSettings.levelSelectCurrentCheckpointXPos / GlobalSettings.tileWidth, GlobalSettings.levelSelectCurrentCheckpointYPos / GlobalSettings.tileHeight);
+		ArrayList checkpointsToRemove = new ArrayList();
 		for (int i = 0; i < this.levelSetupScript.checkPoints.Count; i++)
 		{
-			Vector2 vector2 = (Vector2)this.levelSetupScript.checkPoints[i];
-			if (vector.x >= vector2.x)
+			Vector2 checkpoint = (Vector2)this.levelSetupScript.checkPoints[i];
+			if (savedCheckpoint.x >= checkpoint.x)
 			{
-				arrayList.Add(vector2);
+				checkpointsToRemove.Add(checkpoint);
 			}
 		}
 		// The matches are removed in a second pass so the list is not changed while the first loop
 		// reads it.
-		for (int j = 0; j < arrayList.Count; j++)
+		for (int j = 0; j < checkpointsToRemove.Count; j++)
 		{
-			Vector2 obj = (Vector2)arrayList[j];
-			this.levelSetupScript.checkPoints.Remove(obj);
+			Vector2 checkpoint = (Vector2)checkpointsToRemove[j];
+			this.levelSetupScript.checkPoints.Remove(checkpoint);
 		}
-		arrayList.Clear();
+		checkpointsToRemove.Clear();
 	}
 
 	private void UpdateIngameMenu()
@@ -689,29 +689,29 @@ public partial class SkaterControl : MonoBehaviour
 
 	private void SetTransformRelativeToCorner(GlobalSettings.GUICorner theCorner, float xPaddingScreenPixels, float yPaddingScreenPixels, Transform theTransform, Camera theCamera)
 	{
-		Vector3 vector = new Vector3(0f, 0f, 0f);
+		Vector3 cornerPoint = new Vector3(0f, 0f, 0f);
 		// The original z is kept, so only x and y are moved to the chosen corner.
 		float z = theTransform.position.z;
 		if (theCorner == GlobalSettings.GUICorner.CORNER_TOP_LEFT)
 		{
-			vector = theCamera.ScreenToWorldPoint(new Vector3(0f, theCamera.pixelHeight, theCamera.nearClipPlane));
-			vector = new Vector3(vector.x + xPaddingScreenPixels, vector.y - yPaddingScreenPixels, vector.z);
+			cornerPoint = theCamera.ScreenToWorldPoint(new Vector3(0f, theCamera.pixelHeight, theCamera.nearClipPlane));
+			cornerPoint = new Vector3(cornerPoint.x + xPaddingScreenPixels, cornerPoint.y - yPaddingScreenPixels, cornerPoint.z);
 		}
 		else if (theCorner == GlobalSettings.GUICorner.CORNER_TOP_RIGHT)
 		{
-			vector = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, theCamera.pixelHeight, theCamera.nearClipPlane));
-			vector = new Vector3(vector.x - xPaddingScreenPixels, vector.y - yPaddingScreenPixels, vector.z);
+			cornerPoint = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, theCamera.pixelHeight, theCamera.nearClipPlane));
+			cornerPoint = new Vector3(cornerPoint.x - xPaddingScreenPixels, cornerPoint.y - yPaddingScreenPixels, cornerPoint.z);
 		}
 		else if (theCorner == GlobalSettings.GUICorner.CORNER_BOTTOM_LEFT)
 		{
-			vector = theCamera.ViewportToWorldPoint(new Vector3(0f, 0f, theCamera.nearClipPlane));
-			vector = new Vector3(vector.x + xPaddingScreenPixels, vector.y + yPaddingScreenPixels, vector.z);
+			cornerPoint = theCamera.ViewportToWorldPoint(new Vector3(0f, 0f, theCamera.nearClipPlane));
+			cornerPoint = new Vector3(cornerPoint.x + xPaddingScreenPixels, cornerPoint.y + yPaddingScreenPixels, cornerPoint.z);
 		}
 		else if (theCorner == GlobalSettings.GUICorner.CORNER_BOTTOM_RIGHT)
 		{
-			vector = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, 0f, theCamera.nearClipPlane));
-			vector = new Vector3(vector.x - xPaddingScreenPixels, vector.y + yPaddingScreenPixels, vector.z);
+			cornerPoint = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, 0f, theCamera.nearClipPlane));
+			cornerPoint = new Vector3(cornerPoint.x - xPaddingScreenPixels, cornerPoint.y + yPaddingScreenPixels, cornerPoint.z);
 		}
-		theTransform.position = new Vector3(vector.x, vector.y, z);
+		theTransform.position = new Vector3(cornerPoint.x, cornerPoint.y, z);
 	}
 }
