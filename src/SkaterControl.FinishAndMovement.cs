@@ -256,14 +256,7 @@ public partial class SkaterControl : MonoBehaviour
 		this.ShowGUIPart(this.levelInfoSmallerShadowText.transform);
 		if (!GlobalSettings.liteMode || GlobalSettings.freeFullVersion)
 		{
-			this.SetGuiLevelInfoText(string.Concat(new object[]
-			{
-				"LEVEL ",
-				this.locationNumberAtStart,
-				"-",
-				this.levelNumberAtStart,
-				" COMPLETE!"
-			}), string.Empty);
+			this.SetGuiLevelInfoText("LEVEL " + this.locationNumberAtStart + "-" + this.levelNumberAtStart + " COMPLETE!", string.Empty);
 		}
 		else
 		{
@@ -288,14 +281,7 @@ public partial class SkaterControl : MonoBehaviour
 			// normal end-of-level flow.
 			Application.LoadLevel(GlobalSettings.SCENE_MENU_A);
 		}
-		GlobalSettings.twitterMessage = string.Concat(new object[]
-		{
-			"I just finished level ",
-			this.locationNumberAtStart,
-			"-",
-			this.levelNumberAtStart,
-			" of the game Stick Rider http://game-download.example/getit "
-		});
+		GlobalSettings.twitterMessage = "I just finished level " + this.locationNumberAtStart + "-" + this.levelNumberAtStart + " of the game Stick Rider http://game-download.example/getit ";
 		// This counts the achievements earned in this finish. The sound plays only for the first
 		// one, so several achievements give one chime.
 		int achievementCount = 0;
