@@ -74,7 +74,7 @@ public partial class SkaterControl : MonoBehaviour
 				GlobalSettings.levelSelectCurrentLevelNumber++;
 			}
 		}
-		else if (this.locationNumberAtStart < 4)
+		else if (this.locationNumberAtStart < GlobalSettings.numberOfLocations)
 		{
 			// Levels reaching here are never 5 or the last level, so this jump only applies to
 			// levels above 5.
