@@ -100,11 +100,11 @@ public partial class SkaterControl : MonoBehaviour
 		Vector2 pointA = new Vector2(300,200);
 		Vector2 pointB = new Vector2(320,260);
 		
-		Vector3 normalized0 = new Vector3(1,0,0);
+		Vector3 xAxis = new Vector3(1,0,0);
 		
-		Vector3 normalized1 = new Vector3(pointB.x-pointA.x,pointB.y-pointA.y,0);
+		Vector3 pointAToB = new Vector3(pointB.x-pointA.x,pointB.y-pointA.y,0);
 		
-		float angle = Vector3.Angle(normalized0, normalized1);		
+		float angle = Vector3.Angle(xAxis, pointAToB);		
 		
 	}
 	bool IsInAir() {
@@ -693,16 +693,16 @@ public partial class SkaterControl : MonoBehaviour
 		if( !GlobalSettings.liteMode || GlobalSettings.freeFullVersion ) {
 			SetGuiLevelInfoText(GlobalSettings.GetLocationText(), "LEVEL: " + locationNumberAtStart + "-" + levelNumberAtStart);		
 		} else {
-			int lastLocationLevelNum = ((locationNumberAtStart-1)*GlobalSettings.numberOfLevelsPerLocation_LITE+levelNumberAtStart);
+			int actualLevelNumber = ((locationNumberAtStart-1)*GlobalSettings.numberOfLevelsPerLocation_LITE+levelNumberAtStart);
 			// In the trial, location 4 is labelled by which vehicle its level shows.
 			if( locationNumberAtStart == 4 ) {
 				if( levelNumberAtStart == 1 ) {
-					SetGuiLevelInfoText("IN-APP TRIAL: SNOW BMX", "LEVEL " + lastLocationLevelNum + "\n" + GlobalSettings.GetLocationText());
+					SetGuiLevelInfoText("IN-APP TRIAL: SNOW BMX", "LEVEL " + actualLevelNumber + "\n" + GlobalSettings.GetLocationText());
 				} else {
-					SetGuiLevelInfoText("IN-APP TRIAL: SLED", "LEVEL " + lastLocationLevelNum + "\n" + GlobalSettings.GetLocationText());
+					SetGuiLevelInfoText("IN-APP TRIAL: SLED", "LEVEL " + actualLevelNumber + "\n" + GlobalSettings.GetLocationText());
 				}
 			} else {
-				SetGuiLevelInfoText("LEVEL " + lastLocationLevelNum, GlobalSettings.GetLocationText());
+				SetGuiLevelInfoText("LEVEL " + actualLevelNumber, GlobalSettings.GetLocationText());
 			}
 			
 		}
