@@ -17,8 +17,8 @@ public partial class SkaterControl : MonoBehaviour {
 		// PlayDynamicSFX, where it gives zero volume.
 		float closestBoulder = 9999999f;
 		float closestIceBoulder = 9999999f;
+		float closestCarBeforeThis = 9999999f;
 		float closestCar = 9999999f;
-		float closestBike = 9999999f;
 		float closestBird = 9999999f;
 		float closestCliffHanger = 9999999f;
 		float closestWhaleSpout = 9999999f;
@@ -126,12 +126,12 @@ public partial class SkaterControl : MonoBehaviour {
 				currentCar = (Car)currentBoulderTransform.GetComponent(typeof(Car));
 				currentBird = (Bird)currentBoulderTransform.GetComponent(typeof(Bird));
 				if (currentCar != null) {
-					closestCar = closestBike;
+					closestCarBeforeThis = closestCar;
 					// Wheel spin for cars, in degrees per second, applied only while the car moves
 					// along a valid tile.
 					currentBoulderRotationSpeed = -650f;
-					if (distToObject < closestBike) {
-						closestBike = distToObject;
+					if (distToObject < closestCar) {
+						closestCar = distToObject;
 					}
 					if (distToObject < boulderTriggerDistance) {
 						if (!currentCar.carBlocked) {
@@ -168,7 +168,7 @@ public partial class SkaterControl : MonoBehaviour {
 										// tile it may not use or another car.
 										if (!currentCar.IsValidCarTile(currentBoulderTile.GetTileID()) || CheckHitOtherCar(currentBoulderTransform)) {
 											currentBoulderTransform.position = oldBoulderPos;
-											closestBike = closestCar;
+											closestCar = closestCarBeforeThis;
 											currentCar.carBlocked = true;
 										} else {
 											currentCar.lhsWheel.Rotate(0f, 0f, currentBoulderRotationSpeed * currentDelta);
@@ -425,7 +425,7 @@ public partial class SkaterControl : MonoBehaviour {
 			
 			if (carsMoving) {
 				if (!soundEngine.audio.isPlaying) {
-					PlayDynamicSFX(soundEngine, thresholdRocketSound, closestBike);	
+					PlayDynamicSFX(soundEngine, thresholdRocketSound, closestCar);	
 				}
 			} else {
 				if (soundEngine.audio.isPlaying) {
