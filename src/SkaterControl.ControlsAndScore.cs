@@ -783,7 +783,7 @@ public partial class SkaterControl : MonoBehaviour {
     /// </summary>
     private Vector2 GetCurrentRotation() {
         rotationTilesAway = 0f;
-        var currentTile = GetCurrentTileIndex();
+        var currentTileIndex = GetCurrentTileIndex();
 
         bool firstLoop = false;
 
@@ -801,8 +801,8 @@ public partial class SkaterControl : MonoBehaviour {
 
                 float tilesAheadDistance = i * GlobalSettings.tileWidth;
 
-                var checkTileX = (int)currentTile.x + i;
-                var checkTileY = (int)currentTile.y + j;
+                var checkTileX = (int)currentTileIndex.x + i;
+                var checkTileY = (int)currentTileIndex.y + j;
 
 
                 var tile = GetTileAtIndex(checkTileX, checkTileY, true);
@@ -810,7 +810,7 @@ public partial class SkaterControl : MonoBehaviour {
 
                     // collisionPoint is moved ahead to sample the slope and then restored. Code
                     // between these lines must not depend on its position.
-                    float tempX2 = collisionPoint.position.x;
+                    float originalCollisionX = collisionPoint.position.x;
 
                     collisionPoint.position = new Vector3(collisionPoint.position.x + tilesAheadDistance, collisionPoint.position.y, collisionPoint.position.z);
                     var rotAmount = tile.GetSlopeAtCollisionPoint(collisionPoint);
@@ -823,7 +823,7 @@ public partial class SkaterControl : MonoBehaviour {
                         isCurvedTile = false;
                     }
 
-                    collisionPoint.position = new Vector3(tempX2, collisionPoint.position.y, collisionPoint.position.z);
+                    collisionPoint.position = new Vector3(originalCollisionX, collisionPoint.position.y, collisionPoint.position.z);
 
                     if (rotAmount != 0f && !isCurvedTile) {
 
