@@ -1048,8 +1048,8 @@ public partial class SkaterControl : MonoBehaviour {
     /// collision buffer.
     /// </summary>
     private Vector2 GetTilePositionFromXY(float xp, float yp) {
-        var xPos = (float)(xp) * tileWidth;
-        var yPos = ((float)(yp) * -tileHeight) + (GlobalSettings.skaterHeight / 2f) - Tile.collisionBuffer;
+        var xPos = xp * tileWidth;
+        var yPos = (yp * -tileHeight) + (GlobalSettings.skaterHeight / 2f) - Tile.collisionBuffer;
 
         return new Vector2(xPos, yPos);
     }
