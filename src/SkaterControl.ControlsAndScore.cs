@@ -998,7 +998,7 @@ public partial class SkaterControl : MonoBehaviour {
     /// Uses the mid point (pointID 0).
     /// </summary>
     private Vector2 GetCurrentTileIndex() {
-        return GetCurrentTileIndex(0);
+        return GetCurrentTileIndex(POINT_MID);
     }
 
     private Vector2 GetCurrentTileIndex(int pointID) {
@@ -1013,10 +1013,10 @@ public partial class SkaterControl : MonoBehaviour {
         }
 
         Transform targetTransform = skaterMidPoint;
-        if (pointID == 0) {
+        if (pointID == POINT_MID) {
             targetTransform = skaterMidPoint;
         }
-        if (pointID == 1) {
+        if (pointID == POINT_REAR) {
             targetTransform = skaterRearPoint;
         }
 
