@@ -565,24 +565,24 @@ public partial class SkaterControl : MonoBehaviour
 		// reset to spawn point
 		for(int i=0; i<GlobalSettings.boulderStartPositions.Count; i++)
 		{
-			Transform tile = (Transform)GlobalSettings.boulderList[i];
-			tile.position = (Vector3)GlobalSettings.boulderStartPositions[i];
+			Transform boulderTransform = (Transform)GlobalSettings.boulderList[i];
+			boulderTransform.position = (Vector3)GlobalSettings.boulderStartPositions[i];
 			
 			// Only boulders on location numbers 1 and 2, and cars on location number 4, have their
 			// own reset scripts called.
 			if(locationNumberForObjects == 1 || locationNumberForObjects == 2)
 			{
-				if(tile.tag.Equals("boulder"))
+				if(boulderTransform.tag.Equals("boulder"))
 				{
-					currentBoulder = (Boulder)tile.GetComponent(typeof(Boulder));
+					currentBoulder = (Boulder)boulderTransform.GetComponent(typeof(Boulder));
 					currentBoulder.ResetPosition();
 				}
 			}
 			if(locationNumberForObjects == 4)
 			{
-				if(tile.tag.Equals("car"))
+				if(boulderTransform.tag.Equals("car"))
 				{
-					currentCar = (Car)tile.GetComponent(typeof(Car));
+					currentCar = (Car)boulderTransform.GetComponent(typeof(Car));
 					currentCar.ResetPosition();
 				}
 			}
@@ -590,32 +590,32 @@ public partial class SkaterControl : MonoBehaviour
 		
 		for(int i=0; i<GlobalSettings.sawList.Count; i++)
 		{
-			Transform tile = (Transform)GlobalSettings.sawList[i];
-			sawScriptObject = (SawScript)tile.GetComponent(typeof(SawScript));
+			Transform sawTransform = (Transform)GlobalSettings.sawList[i];
+			sawScriptObject = (SawScript)sawTransform.GetComponent(typeof(SawScript));
 			sawScriptObject.ResetPosition();
 			sawScriptObject.SetMoving(false);
 		}
 		
 		for(int i=0; i<GlobalSettings.whaleJumpList.Count; i++)
 		{
-			Transform tile = (Transform)GlobalSettings.whaleJumpList[i];
-			whaleJumpScriptObject = (WhaleJumpScript)tile.GetComponent(typeof(WhaleJumpScript));
+			Transform whaleJumpTransform = (Transform)GlobalSettings.whaleJumpList[i];
+			whaleJumpScriptObject = (WhaleJumpScript)whaleJumpTransform.GetComponent(typeof(WhaleJumpScript));
 			whaleJumpScriptObject.ResetPosition();
 			whaleJumpScriptObject.SetMoving(false);
 		}
 		
 		for(int i=0; i<GlobalSettings.cliffHangerList.Count; i++)
 		{
-			Transform tile = (Transform)GlobalSettings.cliffHangerList[i];
-			cliffHangerScriptObject = (CliffHangerScript)tile.GetComponent(typeof(CliffHangerScript));
+			Transform cliffHangerTransform = (Transform)GlobalSettings.cliffHangerList[i];
+			cliffHangerScriptObject = (CliffHangerScript)cliffHangerTransform.GetComponent(typeof(CliffHangerScript));
 			cliffHangerScriptObject.ResetPosition();
 			cliffHangerScriptObject.SetMoving(false);
 		}
 		
 		for(int i=0; i<GlobalSettings.whaleSpoutList.Count; i++)
 		{
-			Transform tile = (Transform)GlobalSettings.whaleSpoutList[i];
-			whaleSpoutScriptObject = (WhaleSpoutScript)tile.GetComponent(typeof(WhaleSpoutScript));
+			Transform whaleSpoutTransform = (Transform)GlobalSettings.whaleSpoutList[i];
+			whaleSpoutScriptObject = (WhaleSpoutScript)whaleSpoutTransform.GetComponent(typeof(WhaleSpoutScript));
 			whaleSpoutScriptObject.ResetPosition();
 			whaleSpoutScriptObject.SetMoving(false);	
 		}
