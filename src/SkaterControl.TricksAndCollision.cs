@@ -404,7 +404,7 @@ public partial class SkaterControl : MonoBehaviour
 			UpdateJumpTrick(trickFrameIndexes[currentTrick], contactFrameNumber);
 		}
 		else
-		if(currentTrick != 0)
+		if(currentTrick != TRICK_NONE)
 		{
 			SetSkaterFrame(rollingFrame);
 		}
