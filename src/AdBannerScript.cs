@@ -139,12 +139,12 @@ public class AdBannerScript : MonoBehaviour
 	
 	bool CheckButtonHit (Transform buttonCheck)
 	{
-		Vector2 ViewPoint = Input.mousePosition;
+		Vector2 mousePos = Input.mousePosition;
 		RaycastHit hit;
 		
 		// The ray is cast from Camera.main, not adBannerCamera, so the buttons must be hit by rays
 		// from the main camera.
-		if (Physics.Raycast (Camera.main.ScreenPointToRay (ViewPoint), out hit)) {
+		if (Physics.Raycast (Camera.main.ScreenPointToRay (mousePos), out hit)) {
 			// Only the object the ray hits first counts; a collider in front of the button blocks
 			// the press.
 			if (hit.transform.Equals (buttonCheck)) {
