@@ -45,8 +45,8 @@ public class AnimatingObject : MonoBehaviour
 	
 	void DrawFrame (int frameToDraw)
 	{
-		float tileWidthPixel = 0;
-		float tileHeightPixel = 0;
+		float tileStartX = 0;
+		float tileStartY = 0;
 		float nTilePixelWidth = tileWidth;
 		float nTilePixelHeight = tileHeight;
 		
@@ -54,17 +54,17 @@ public class AnimatingObject : MonoBehaviour
 		int col = frameToDraw % (int)tilesAcross;
 		int row = frameToDraw / (int)tilesAcross;
 		
-		tileWidthPixel = col * nTilePixelWidth;
-		tileHeightPixel = row * nTilePixelHeight;
+		tileStartX = col * nTilePixelWidth;
+		tileStartY = row * nTilePixelHeight;
 		
-		nTilePixelWidth = tileWidthPixel + tileWidth;
-		nTilePixelHeight = tileHeightPixel + tileHeight;
+		nTilePixelWidth = tileStartX + tileWidth;
+		nTilePixelHeight = tileStartY + tileHeight;
 		
 		// V is measured from the bottom, hence the sheet width minus the tile's bottom edge; the
 		// sheet must be square, as one width divides both axes. Example: row 1, 110 px tiles, 256
 		// px sheet gives (256-220)/256 ≈ 0.14.
-		transform.renderer.sharedMaterial.mainTextureOffset = new Vector2 (tileWidthPixel / tileSheetPixelWidth, (tileSheetPixelWidth - nTilePixelHeight) / tileSheetPixelWidth);
+		transform.renderer.sharedMaterial.mainTextureOffset = new Vector2 (tileStartX / tileSheetPixelWidth, (tileSheetPixelWidth - nTilePixelHeight) / tileSheetPixelWidth);
 		// Writes sharedMaterial, so every object using this material shows the same frame.
-		transform.renderer.sharedMaterial.mainTextureScale = new Vector2 ((nTilePixelWidth - tileWidthPixel) / tileSheetPixelWidth, (nTilePixelHeight - tileHeightPixel) / tileSheetPixelWidth);
+		transform.renderer.sharedMaterial.mainTextureScale = new Vector2 ((nTilePixelWidth - tileStartX) / tileSheetPixelWidth, (nTilePixelHeight - tileStartY) / tileSheetPixelWidth);
 	}
 }

@@ -32,22 +32,22 @@ public class CliffHangerScript : MonoBehaviour
 
 	void DrawFrame (int frameToDraw)
 	{
-		float tileWidthPixel = 0;
-		float tileHeightPixel = 0;
+		float tileStartX = 0;
+		float tileStartY = 0;
 		float nTilePixelWidth = tileWidth;
 		float nTilePixelHeight = tileHeight;
 		
 		int col = frameToDraw % (int)tilesAcross;
 		int row = frameToDraw / (int)tilesAcross;
 		
-		tileWidthPixel = col * nTilePixelWidth;
-		tileHeightPixel = row * nTilePixelHeight;
+		tileStartX = col * nTilePixelWidth;
+		tileStartY = row * nTilePixelHeight;
 		
-		nTilePixelWidth = tileWidthPixel + tileWidth;
-		nTilePixelHeight = tileHeightPixel + tileHeight;
+		nTilePixelWidth = tileStartX + tileWidth;
+		nTilePixelHeight = tileStartY + tileHeight;
 		
-		transform.renderer.material.mainTextureOffset = new Vector2 (tileWidthPixel / tileSheetPixelWidth, (tileSheetPixelWidth - nTilePixelHeight) / tileSheetPixelWidth);
-		transform.renderer.material.mainTextureScale = new Vector2 ((nTilePixelWidth - tileWidthPixel) / tileSheetPixelWidth, (nTilePixelHeight - tileHeightPixel) / tileSheetPixelWidth);
+		transform.renderer.material.mainTextureOffset = new Vector2 (tileStartX / tileSheetPixelWidth, (tileSheetPixelWidth - nTilePixelHeight) / tileSheetPixelWidth);
+		transform.renderer.material.mainTextureScale = new Vector2 ((nTilePixelWidth - tileStartX) / tileSheetPixelWidth, (nTilePixelHeight - tileStartY) / tileSheetPixelWidth);
 	}
 	
 	public void SetFalling (bool falling)
