@@ -632,21 +632,21 @@ public static class GlobalSettings
 	// Paddings are in world units of the camera.
 	public static void SetTransformRelativeToCorner(GUICorner theCorner, float xPadding, float yPadding, Transform theTransform, Camera theCamera)
 	{
-		Vector3 vector = new Vector3(0f, 0f, 0f);
+		Vector3 position = new Vector3(0f, 0f, 0f);
 		float z = theTransform.position.z;
 		if (theCorner == GUICorner.CORNER_TOP_LEFT) {
-			vector = theCamera.ScreenToWorldPoint(new Vector3(0f, theCamera.pixelHeight, theCamera.nearClipPlane));
-			vector = new Vector3(vector.x + xPadding, vector.y - yPadding, vector.z);
+			position = theCamera.ScreenToWorldPoint(new Vector3(0f, theCamera.pixelHeight, theCamera.nearClipPlane));
+			position = new Vector3(position.x + xPadding, position.y - yPadding, position.z);
 		} else if (theCorner == GUICorner.CORNER_TOP_RIGHT) {
-			vector = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, theCamera.pixelHeight, theCamera.nearClipPlane));
-			vector = new Vector3(vector.x - xPadding, vector.y - yPadding, vector.z);
+			position = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, theCamera.pixelHeight, theCamera.nearClipPlane));
+			position = new Vector3(position.x - xPadding, position.y - yPadding, position.z);
 		} else if (theCorner == GUICorner.CORNER_BOTTOM_LEFT) {
-			vector = theCamera.ViewportToWorldPoint(new Vector3(0f, 0f, theCamera.nearClipPlane));
-			vector = new Vector3(vector.x + xPadding, vector.y + yPadding, vector.z);
+			position = theCamera.ViewportToWorldPoint(new Vector3(0f, 0f, theCamera.nearClipPlane));
+			position = new Vector3(position.x + xPadding, position.y + yPadding, position.z);
 		} else if (theCorner == GUICorner.CORNER_BOTTOM_RIGHT) {
-			vector = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, 0f, theCamera.nearClipPlane));
-			vector = new Vector3(vector.x - xPadding, vector.y + yPadding, vector.z);
+			position = theCamera.ScreenToWorldPoint(new Vector3(theCamera.pixelWidth, 0f, theCamera.nearClipPlane));
+			position = new Vector3(position.x - xPadding, position.y + yPadding, position.z);
 		}
-		theTransform.position = new Vector3(vector.x, vector.y, z);
+		theTransform.position = new Vector3(position.x, position.y, z);
 	}
 }
