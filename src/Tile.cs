@@ -132,11 +132,11 @@ public class Tile {
 		return kind == RAIL || kind == LEDGE || kind == VEHICLE;
 	}
 
-	public bool IsLedge(Transform t) {
+	public bool IsLedge(Transform skater) {
 		return kind == LEDGE || kind == VEHICLE;
 	}
 
-	public bool IsVehicle(Transform t) {
+	public bool IsVehicle(Transform skater) {
 		return kind == VEHICLE;
 	}
 
@@ -144,11 +144,11 @@ public class Tile {
 		return kind == RAMP;
 	}
 
-	public bool IsSlowRotation(Transform t) {
+	public bool IsSlowRotation(Transform skater) {
 		return kind == CURVE;
 	}
 
-	public bool ApplyRotation(Transform t) {
+	public bool ApplyRotation(Transform skater) {
 		return kind != EMPTY && kind != WALL;
 	}
 
