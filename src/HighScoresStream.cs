@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class HighScoresStream : MonoBehaviour
@@ -20,7 +19,7 @@ public class HighScoresStream : MonoBehaviour
 		// Logs progress once per frame until the request finishes; yield return null resumes on
 		// the next frame.
 		while (!stream.isDone) {
-			Debug.Log ( RuntimeServices.op_Addition ( "PROGRESS:", stream.progress ) );
+			Debug.Log ( "PROGRESS:" + stream.progress );
 			yield return null;
 		}
 	}

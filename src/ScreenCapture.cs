@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.IO;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class ScreenCapture : MonoBehaviour
@@ -32,7 +31,7 @@ public class ScreenCapture : MonoBehaviour
 		count = 1;
 		// Tries folder, then folder1, folder2 and so on until a name is unused.
 		while ( Directory.Exists ( realFolder ) ) {
-			realFolder = RuntimeServices.op_Addition ( folder, count );
+			realFolder = folder + count;
 			count++;
 		}
 		
