@@ -91,7 +91,7 @@ public static class GlobalSettings
 	public static int currentPageNumber = 1;
 	public static int resetStartLevel;
 	public static int initNumberOfLives = 5;
-	public static int levelSelectNumberOfLives = 5;
+	public static int levelSelectNumberOfLives = initNumberOfLives;
 	public static float levelSelectCurrentScore;
 	public static int levelSelectLevelStartScore;
 	public static int levelSelectTokensCollectedLevel;
