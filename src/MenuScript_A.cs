@@ -1014,10 +1014,10 @@ public class MenuScript_A : MonoBehaviour {
 		
 		if(currentMenuMode == MENU_LOCATION)
 		{
-			// Touch devices swipe through SwipeSus; the editor drags with the mouse instead.
+			// Touch devices swipe through UpdateLocationSwipe; the editor drags with the mouse instead.
 			if(!keysEnabled)
 			{
-				SwipeSus();
+				UpdateLocationSwipe();
 			}
 			else
 			{  //mouse / keyboard
@@ -1959,7 +1959,7 @@ public class MenuScript_A : MonoBehaviour {
 			else if(currentMenuMode == MENU_LOCATION)
 			{
 				
-				// Panel taps here apply only to mouse input; touch taps arrive through SwipeSus.
+				// Panel taps here apply only to mouse input; touch taps arrive through UpdateLocationSwipe.
 				// Tapping a panel other than the current one slides to it and returns false, so no
 				// click plays.
 				if(CheckButtonHit(locationMenuBackButton)) OnButtonPressed(BUTTON_LOCATION_BACK);
@@ -2686,7 +2686,7 @@ public class MenuScript_A : MonoBehaviour {
 		}
 	}
 	
-	void SwipeSus()
+	void UpdateLocationSwipe()
 	{
 		int fingerID = 0;
 		for(int i= 0; i< Input.touchCount; i++)
