@@ -50,9 +50,9 @@ public static class Program
 		switch (c[0]) {
 			case "frames": Frames(int.Parse(c[1])); break;
 			case "tap": Touch(Camera.main.WorldToScreenPoint(Find(c).transform.position), 1); break;
-			case "touch": Touch(new Vector2(F(c[1]), F(c[2])), 1); break;
-			case "hold": Touch(new Vector2(F(c[1]), F(c[2])), int.Parse(c[3])); break;
-			case "swipe": Swipe(new Vector2(F(c[1]), F(c[2])), new Vector2(F(c[3]), F(c[4]))); break;
+			case "touch": Touch(new Vector2(ParseFloat(c[1]), ParseFloat(c[2])), 1); break;
+			case "hold": Touch(new Vector2(ParseFloat(c[1]), ParseFloat(c[2])), int.Parse(c[3])); break;
+			case "swipe": Swipe(new Vector2(ParseFloat(c[1]), ParseFloat(c[2])), new Vector2(ParseFloat(c[3]), ParseFloat(c[4]))); break;
 			case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), c[1])); Frames(1); break;
 			case "show": Show(); break;
 			case "where": EngineHost.Print(c[1] + " " + Find(c).transform.position); break;
@@ -110,7 +110,7 @@ public static class Program
 		return found;
 	}
 
-	static float F(string s)
+	static float ParseFloat(string s)
 	{
 		return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 	}

@@ -188,14 +188,14 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 center, size = Vector3.one;
-		static float C(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
+		static float Coordinate(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
 		// A ray starting inside the box does not hit it, as in Unity.
 		internal override float LocalHit(Vector3 o, Vector3 d)
 		{
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++)
 			{
-				float min = C(center, i) - C(size, i) / 2, max = C(center, i) + C(size, i) / 2, oi = C(o, i), di = C(d, i);
+				float min = Coordinate(center, i) - Coordinate(size, i) / 2, max = Coordinate(center, i) + Coordinate(size, i) / 2, oi = Coordinate(o, i), di = Coordinate(d, i);
 				if (Math.Abs(di) < 1e-9f) { if (oi < min || oi > max) return float.PositiveInfinity; continue; }
 				float t1 = (min - oi) / di, t2 = (max - oi) / di;
 				near = Math.Max(near, Math.Min(t1, t2));
